@@ -1,0 +1,63 @@
+#region Using directives
+using System;
+#endregion // Using directives
+
+namespace Infragistics.Win.CalcEngine
+{
+	/// <summary>
+	///  Even function.
+	/// </summary>
+	public class UltraCalcFunctionEven : BuiltInFunctionBase
+	{
+		/// <summary>
+		/// Evaluates this function.
+		/// </summary>
+		/// <param name="numberStack">Number stack.</param>
+		/// <param name="argumentCount">Number of arguments provided to the function.</param>
+		/// <returns>Calculated value.</returns>
+		protected override UltraCalcValue Evaluate( UltraCalcNumberStack numberStack, int argumentCount)
+		{
+			// Get function arguments from number stack.
+			UltraCalcValue value = numberStack.Pop();
+			if (value.IsError)
+				return new UltraCalcValue(value.ToErrorValue());
+			double number;
+			if (!value.ToDouble(out number))
+				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
+
+			double posNumber = Math.Ceiling(Math.Abs(number));
+			double retVal = posNumber + Math.Abs(Math.IEEERemainder(posNumber, 2.0));
+			if (number < 0)
+				retVal *= -1;
+			return new UltraCalcValue(retVal);
+		}
+
+
+
+		/// <summary>
+		/// Name of the function.
+		/// </summary>
+		public override string Name
+		{
+			get { return "even"; }
+		}
+
+
+		/// <summary>
+		/// Minimum number of allowed arguments.
+		/// </summary>
+		public override int MinArgs
+		{
+			get { return 1; }
+		}
+
+
+		/// <summary>
+		/// Maximum number of allowed arguments.
+		/// </summary>
+		public override int MaxArgs
+		{
+			get { return 1; }
+		}
+	}
+}

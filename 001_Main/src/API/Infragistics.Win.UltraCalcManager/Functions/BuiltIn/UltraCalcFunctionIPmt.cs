@@ -1,0 +1,91 @@
+#region Using directives
+
+using Microsoft.VisualBasic;
+
+#endregion // Using directives
+
+namespace Infragistics.Win.CalcEngine
+{
+    /// <summary>
+    /// <b>IPmt</b> function.
+    /// </summary>
+    public class UltraCalcFunctionIPmt : BuiltInFunctionBase
+    {
+        /// <summary>
+        /// Evaluates this function.
+        /// </summary>
+        /// <param name="numberStack">Number stack.</param>
+        /// <param name="argumentCount">Number of arguments provided to the function.</param>
+        /// <returns>Calculated value.</returns>
+        protected override UltraCalcValue Evaluate(UltraCalcNumberStack numberStack, int argumentCount)
+        {
+
+            #region check params and call VB method
+
+            double result = 0.0;
+            double varDueEnd = 0.0;
+            double varFutureValue = 0.0;
+
+            if (argumentCount == 6)
+            {
+                if (!numberStack.Pop().ToDouble(out varDueEnd))
+                    return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
+            }
+
+            if (argumentCount >= 5)
+            {
+                if (!numberStack.Pop().ToDouble(out varFutureValue))
+                    return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
+            }
+
+            double fpmt, nper, pv, per;
+            if (!numberStack.Pop().ToDouble(out fpmt) ||
+                !numberStack.Pop().ToDouble(out nper) ||
+                !numberStack.Pop().ToDouble(out pv) ||
+                !numberStack.Pop().ToDouble(out per))
+            {
+                return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
+            }
+            if(nper <= 0 || pv <= 0 || pv > nper)
+            {
+                return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
+            }
+
+            double dResult = 0.0;
+            DueDate dd = (DueDate)(int)varDueEnd;
+            dResult = Microsoft.VisualBasic.Financial.IPmt(per, pv, nper, fpmt, varFutureValue, dd);
+
+            #endregion
+            double retVal = dResult;
+            return new UltraCalcValue(retVal);
+        }
+
+
+
+        /// <summary>
+        /// Name of the function.
+        /// </summary>
+        public override string Name
+        {
+            get { return "ipmt"; }
+        }
+
+
+        /// <summary>
+        /// Minimum number of allowed arguments.
+        /// </summary>
+        public override int MinArgs
+        {
+            get { return 4; }
+        }
+
+
+        /// <summary>
+        /// Maximum number of allowed arguments.
+        /// </summary>
+        public override int MaxArgs
+        {
+            get { return 6; }
+        }
+    }
+}

@@ -1,0 +1,39 @@
+using System;
+
+namespace Infragistics.Win.CalcEngine
+{
+    public class UltraCalcFunctionAbs : BuiltInFunctionBase
+    {
+        protected override UltraCalcValue Evaluate(UltraCalcNumberStack numberStack, int argumentCount)
+        {
+
+            UltraCalcValue p1 = numberStack.Pop();
+
+            if (p1.IsError)
+                return new UltraCalcValue(p1.ToErrorValue());
+
+            double d;
+            //Check for numbers
+            if (!p1.ToDouble(out d))
+                return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.InvalidValueType));
+
+            return new UltraCalcValue(Math.Abs(d));
+        }
+
+
+        public override string Name
+        {
+            get { return "abs"; }
+        }
+
+        public override int MinArgs
+        {
+            get { return 1; }
+        }
+
+        public override int MaxArgs
+        {
+            get { return 1; }
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace TordaRia.Obvotra.Data
+{
+    public enum Matrix
+    {
+        Solid,
+        Liquid,
+        Unspecified
+    }
+
+}

@@ -1,0 +1,10 @@
+namespace TordaRia.Obvotra
+{
+    public enum ArrowOrientation
+    {
+        Up,
+        Right,
+        Down,
+        Left
+    };
+}

@@ -1,0 +1,8 @@
+namespace TordaRia.Obvotra.Data
+{
+    public enum StrategyIndicator
+    {
+        P,
+        S
+    }
+}
