@@ -272,11 +272,11 @@ namespace Infragistics.Win.CalcEngine
 			{
 				if (option == 0)
 				{
-					FV = (Math.Log(1 + (FV * rate / pv)) / Math.Log(1 + rate));
+					FV = -(Math.Log(1 - (FV * rate / pv)) / Math.Log(1 + rate));
 				}
 				else
 				{
-					FV = (Math.Log(1 + (FV / (1 + rate) * rate / pv)) / Math.Log(1 + rate));
+					FV = -(Math.Log(1 - (FV / (1 + rate) * rate / pv)) / Math.Log(1 + rate));
 				}
 			}
 
