@@ -349,7 +349,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 				UltraCalcValue value = new UltraCalcValue(this.formula);
 				
 				double doubleValue = 0;
-				if ( value.ToDouble(ref doubleValue) )
+				if ( value.ToDouble(out doubleValue) )
 				{
 					value = new UltraCalcValue(doubleValue);
 

@@ -494,9 +494,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		}
 		private void RowsCollectionVisibilityChanged()
 		{
-			for ( DataGridViewColumn column = Grid.Columns.GetFirstColumn( DataGridViewElementStates.Displayed );
-				column != null;
-				column = Grid.Columns.GetNextColumn( column, DataGridViewElementStates.Displayed, DataGridViewElementStates.None ) )
+			foreach ( DataGridViewColumn column in Grid.Columns )
 			{
 				ColumnReference columnReference = this.GetColumnReference( column );
 				if ( columnReference.RecalcDeferred )
@@ -615,14 +613,14 @@ namespace Infragistics.Win.UltraWinCalcManager
 		}
 		private void Grid_ColumnStateChanged( object sender, DataGridViewColumnStateChangedEventArgs e )
 		{
-			if ( e.StateChanged != DataGridViewElementStates.Displayed )
+			if ( ( e.StateChanged & DataGridViewElementStates.Displayed ) == 0 )
 				return;
 
 			this.RowsCollectionVisibilityChanged();
 		}
 		private void Grid_RowStateChanged( object sender, DataGridViewRowStateChangedEventArgs e )
 		{
-			if ( e.StateChanged != DataGridViewElementStates.Displayed )
+			if ( ( e.StateChanged & DataGridViewElementStates.Displayed ) == 0 )
 				return;
 
 			this.RowsCollectionVisibilityChanged();

@@ -1,7 +1,7 @@
 using System;
 using Infragistics.Shared;
 using Infragistics.Win.CalcEngine;
-using Infragistics.Win.CalcEngine.RefParser;
+using static Infragistics.Win.CalcEngine.RefParser;
 using System.Drawing.Design;
 using System.Windows.Forms;
 using System.Collections;

@@ -396,18 +396,18 @@ namespace Infragistics.Win.UltraWinCalcManager
 																														new object[] {newRef.ToString()}));
 					}
 				RefTuple					t		= (RefTuple)tupleEnumerator.Current;
-				if (t.Type					!= RefTuple.RefType.NavigationScope)
+				if (t.Type					!= RefTuple.RefType.Element)
 					{
 					return	new				UltraCalcReferenceError(newRef.ToString(), SR.GetString(										"LER_Calc_InvalidReference", 
 																														new object[] {newRef.ToString()}));
 					}
-				if (t.Scope					!= RefTuple.RefScope.Any)
+				if (t.Scope					!= RefTuple.RefScope.SiteName)
 					{
 					return	new				UltraCalcReferenceError(newRef.ToString(), SR.GetString(										"LER_Calc_InvalidReference", 
 																														new object[] {newRef.ToString()}));
 					}
 
-				if (String.Compare(ElementName, t.Name, true) != 0)
+				if (String.Compare(GridReference.ElementName, t.Name, true) != 0)
 					{
 					// let the calc manager build the reference if this column is not the right one
 					return iUltraCalcManager.GetReference(newRef.ToString());

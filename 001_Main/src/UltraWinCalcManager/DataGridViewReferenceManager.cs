@@ -1,7 +1,7 @@
 using System;
 using System.Collections;
 using System.Windows.Forms;
-using Infragistics.Win.CalcEngine.RefParser;
+using static Infragistics.Win.CalcEngine.RefParser;
 using Infragistics.Win.CalcEngine;
 
 

@@ -10,12 +10,12 @@ namespace Infragistics.Win.CalcEngine
 	public enum UltraCalcErrorCode
 	{
 		/// <summary>
-		/// No calculation error; the manager reports such errors as reference errors.
+		/// No error.
 		/// </summary>
 		None,
 
 		/// <summary>
-		/// A reference could not be resolved (#REF!).
+		/// A reference could not be resolved (#REF!); the manager reports it as a reference error.
 		/// </summary>
 		Reference,
 

@@ -2125,7 +2125,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		{
 			CalcEngine.FormulaCalculationErrorEventArgs e = BuildFormulaCalculationErrorArgs( reference, errorValue, errorInfo, errorIcon );
 
-			if ( errorInfo.Code != Infragistics.Win.CalcEngine.UltraCalcErrorCode.None )
+			if ( errorInfo.Code != Infragistics.Win.CalcEngine.UltraCalcErrorCode.Reference )
 				this.FireEvent( CalcManagerEventIds.FormulaCalculationError, e );
 			else
 				this.FireEvent( CalcManagerEventIds.FormulaReferenceError, e );
@@ -2546,6 +2546,8 @@ namespace Infragistics.Win.UltraWinCalcManager
 				calcSettings.calcManager = this;
 				calcSettings.SubObjectPropChanged += this.SubObjectPropChangeHandler;
 
+				DataGridViewCalcSettingsHashTable.Add( column, calcSettings );
+
 				// In design mode, delay the creation of the column reference until
 				// everything is loaded.
 				//
@@ -2556,8 +2558,6 @@ namespace Infragistics.Win.UltraWinCalcManager
 					this.containingControl.BeginInvoke( 
 						new DelayCreateColumnCalcReferenceProxyEventHandler( this.DelayCreateCalcReferenceProxy ), new object[]{ calcSettings } );
 				}
-
-				DataGridViewCalcSettingsHashTable.Add( column, calcSettings );
 
 				column.Disposed += new EventHandler( this.OnColumnDisposed );
 			}

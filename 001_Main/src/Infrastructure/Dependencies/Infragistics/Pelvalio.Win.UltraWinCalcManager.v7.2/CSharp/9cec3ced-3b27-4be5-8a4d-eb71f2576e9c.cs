@@ -58,6 +58,21 @@ namespace Infragistics.Win.UltraWinCalcManager
         ValueDirtied,
 
         /// <summary>
+        /// Names the <see cref="FormulaSyntaxError"/> event (a formula that cannot be parsed has no references) in the <see cref="CalcManagerEventGroups.ErrorEvents"/> group.
+        /// </summary>
+        FormulaReferenceUnavailable = FormulaSyntaxError,
+
+        /// <summary>
+        /// Names the <see cref="FormulaCalculationError"/> event (generating the result gave an error) in the <see cref="CalcManagerEventGroups.ErrorEvents"/> group.
+        /// </summary>
+        FormulaGeneratingError = FormulaCalculationError,
+
+        /// <summary>
+        /// Names the <see cref="FormulaCircularityError"/> event (a circular formula cannot generate a result) in the <see cref="CalcManagerEventGroups.ErrorEvents"/> group.
+        /// </summary>
+        FormulaGeneratingUnavailable = FormulaCircularityError,
+
+        /// <summary>
         /// Identifies the maximum value.
         /// </summary>
         [EditorBrowsable(EditorBrowsableState.Never)]
