@@ -1356,7 +1356,7 @@ namespace TordaRia.Obvotra.Steps
                     return;
                 }
                 double farenheit;
-                if (Wizard.TempScale == TemperatureScale.Farenheit)
+                if (Wizard.TempScale == TemperatureScale.Fahrenheit)
                 {
                     farenheit = Wizard.Temperature;
                 }

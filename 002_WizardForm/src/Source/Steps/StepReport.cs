@@ -183,7 +183,7 @@ namespace TordaRia.Obvotra.Steps
 		private void InitializeComponent()
 		{
 			components = new System.ComponentModel.Container();
-			Appearance appearance21 = new Appearance();
+			Infragistics.Win.Appearance appearance21 = new Infragistics.Win.Appearance();
 			UltraToolbar ultraToolbar7 = new Infragistics.Win.UltraWinToolbars.UltraToolbar("PrintToolbar");
 			ButtonTool btnSave = new Infragistics.Win.UltraWinToolbars.ButtonTool("Save");
 			ButtonTool btnPrint = new Infragistics.Win.UltraWinToolbars.ButtonTool("Print");

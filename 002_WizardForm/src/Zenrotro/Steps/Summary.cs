@@ -245,7 +245,7 @@ namespace TordaRia.Obvotra.Steps
 					infstruc = GetDoubleFromCell(ws_infrastrucRow, columnKey);
 					
 					double temp;
-					if ( StepMaterials.TempScaleDestination.Farenheit == Wizard.TempScale )
+					if ( TemperatureScale.Fahrenheit == Wizard.TempScale )
 					{
 						temp = Wizard.Temperature;
 					}
