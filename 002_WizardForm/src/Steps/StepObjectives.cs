@@ -632,7 +632,7 @@ namespace TordaRia.Obvotra.Steps
 				}
 			}
 
-			return _total;
+			return Math.Round( _total, 2 );
 		}
 
 		private double CalculateSubBandTotal( Objective objective )
@@ -667,7 +667,7 @@ namespace TordaRia.Obvotra.Steps
 				}
 			}
 
-			return _total;
+			return Math.Round( _total, 2 );
 		}
 
 		private void HandleCellChange( object sender, CellEventArgs e )
