@@ -322,12 +322,13 @@ namespace Infragistics.Win.UltraWinToolbars
 
 		/// <summary>
 		/// Clicks the enabled, visible root tool whose shortcut is <paramref name="keys"/>, when the
-		/// container is shown in the active form.
+		/// container is shown in the form that holds the focus (without a window manager, as under Xvfb,
+		/// no form is ever the active one).
 		/// </summary>
 		private bool ProcessShortcut(Keys keys)
 		{
 			Control container = this.dockWithinContainer;
-			if (container == null || !container.Visible || container.FindForm() != Form.ActiveForm)
+			if (container == null || !container.Visible || !container.FindForm().ContainsFocus)
 				return false;
 
 			foreach (ToolBase tool in this.tools)

@@ -184,7 +184,7 @@ namespace TordaRia.Obvotra.Steps
 
 		private void HandleMaterialNameChanged( object sender, System.EventArgs e )
 		{
-			_ok.Enabled = _materialNameEditor.Text != null && _materialNameEditor.Text.Length > 0;
+			_ok.Enabled = _materialNameEditor.Text != null && _materialNameEditor.Text.Trim().Length > 0;
 		}
 
 		public string CandidateMaterialName
