@@ -1421,7 +1421,9 @@ namespace TordaRia.Obvotra.Steps
 		/// </summary>
 		public void RecalculateAllWeightedEconomicScores()
 		{
-			// refresh all weighted MP values for all columns
+			// refresh all weighted MP values for all columns (twice: the first pass brings every
+			// column's MP / price up to date, the second divides each by their true maximum)
+			for ( int pass = 0; pass < 2; pass++ )
 			foreach ( UltraGridColumn column in TopBand.Columns )
 			{
 				// don't worry about these columns

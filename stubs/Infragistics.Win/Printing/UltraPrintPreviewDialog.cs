@@ -61,6 +61,7 @@ namespace Infragistics.Win.Printing
 		private PrintPreviewControl previewControl;
 		private PreviewSettings previewSettings;
 		private bool thumbnailAreaVisible = true;
+		private PrintController documentController;
 
 		#endregion
 
@@ -95,7 +96,15 @@ namespace Infragistics.Win.Printing
 		public PrintDocument Document
 		{
 			get { return this.previewControl.Document; }
-			set { this.previewControl.Document = value; }
+			set
+			{
+				// Mono's preview control leaves its preview controller on the document: give the
+				// document back the controller it had, so that it prints to the printer again.
+				if (this.previewControl.Document != null)
+					this.previewControl.Document.PrintController = this.documentController;
+				this.documentController = value == null ? null : value.PrintController;
+				this.previewControl.Document = value;
+			}
 		}
 
 		/// <summary>

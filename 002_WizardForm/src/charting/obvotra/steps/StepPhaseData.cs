@@ -1013,7 +1013,7 @@ namespace TordaRia.Obvotra.Steps {
 		
 		bool CanMoveNext() {
 			double temp;
-			if ((int) Wizard.TempScale == (int) TemperatureScale.Celsius) {
+			if ((int) Wizard.TempScale != (int) TemperatureScale.Celsius) {
 				temp = Wizard.Temperature;
 			}
 			else {
