@@ -1,5 +1,7 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
+using System.ComponentModel.Design.Serialization;
 using System.Globalization;
 using System.Threading;
 using System.Windows.Forms;
@@ -217,12 +219,86 @@ namespace Tests.CalcEngine
 			Assert.Equal("40", Cell(grid, 2, "F0"));
 			Assert.Equal("285", Result(manager, "Largest"));
 
+			grid.Rows.RemoveAt(0);
+			Assert.Equal("100", Result(manager, "Largest"));
+			Assert.Equal("2", Result(manager, "Lines"));
+			grid.Rows[1].Cells["Qty"].Value = 5;
+			Assert.Equal("200", Cell(grid, 1, "F0"));
+			Assert.Equal("200", Result(manager, "Largest"));
+
 			// No formula reads F1, so it is calculated only for the rows shown (DeferredCalculationsEnabled).
 			Assert.Equal("", Cell(grid, 0, "F1"));
 			form.Show();
 			Application.DoEvents();
-			Assert.Equal("96", Cell(grid, 0, "F1"));
+			Assert.Equal("1.5", Cell(grid, 0, "F1"));
 			Assert.Empty(log);
+			form.Dispose();
+		}
+
+		[Fact]
+		public void DesignerGeneratedCodeIsCalculatedAtEndInit()
+		{
+			ArrayList log = new ArrayList();
+			UltraCalcManager manager = NewManager(log);
+			Form form = new Form();
+			TextBox miles = new TextBox(), total = new TextBox();
+			form.Controls.AddRange(new Control[] { miles, total });
+			miles.Text = "12";
+			DataGridView grid = NewGrid(form, manager, new double[,] { { 2, 3 } });
+			grid.Columns.Add("Amount", "Amount");
+			manager.DeferredCalculationsEnabled = false;
+
+			// What the designer writes: each setting rebuilt from the InstanceDescriptor its converter gives.
+			((ISupportInitialize)manager).BeginInit();
+			manager.NamedReferences.AddRange(new object[] { Designed(new NamedReference("Rate", "[//Miles] * 2", "Costs", null)) });
+			manager.SetCalcSettings(miles, (CalcSettings)Designed(new CalcSettings("Miles", null, null, "Text", CalcErrorIconAlignment.Default)));
+			manager.SetCalcSettings(total, (CalcSettings)Designed(new CalcSettings("Total", "n/a", "[//Rate] + [//orders/Amount(0)]", "Text", CalcErrorIconAlignment.Default)));
+			manager.SetColumnCalcSettings(grid.Columns["Amount"], (DataGridViewColumnCalcSettings)Designed(new DataGridViewColumnCalcSettings("#ERR", "[Price] * [Qty]")));
+			Assert.Equal("", total.Text);
+			((ISupportInitialize)manager).EndInit();
+
+			Assert.Equal("Costs", manager.NamedReferences["Rate"].Category);
+			Assert.Equal("24", Result(manager, "Rate"));
+			Assert.Equal("6", Cell(grid, 0, "Amount"));
+			Assert.Equal("30", total.Text);
+			Assert.Empty(log);
+			form.Dispose();
+		}
+
+		private static object Designed(object setting)
+		{
+			InstanceDescriptor descriptor = (InstanceDescriptor)TypeDescriptor.GetConverter(setting).ConvertTo(setting, typeof(InstanceDescriptor));
+			Assert.True(descriptor.IsComplete);
+			return descriptor.Invoke();
+		}
+
+		[Fact]
+		public void AddInInitSyntaxErrorResultAndSettingsMadeBeforeTheyAreAttached()
+		{
+			ArrayList log = new ArrayList();
+			UltraCalcManager manager = NewManager(log);
+			((ISupportInitialize)manager).BeginInit();
+			manager.NamedReferences.Add("Width", "3 * 4");
+			((ISupportInitialize)manager).EndInit();
+			Assert.Equal("12", Result(manager, "Width"));
+
+			manager.NamedReferences.Add("Use", "[//Broken] + 1");
+			manager.NamedReferences.Add("Broken", "2 +* 3");
+			UltraCalcValue broken = manager.NamedReferences["Broken"].FormulaResult;
+			Assert.True(broken.IsError);
+			Assert.Contains("Unexpected \"*\"", broken.ToErrorValue().Message);
+			Assert.Equal("#VALUE!", Result(manager, "Use"));
+			manager.NamedReferences["Broken"].Formula = "2 + 3";
+			Assert.Equal("6", Result(manager, "Use"));
+
+			Form form = new Form();
+			DataGridView grid = NewGrid(form, manager, new double[,] { { 2, 3 }, { 4, 5 } });
+			manager.DeferredCalculationsEnabled = false;
+			DataGridViewColumnCalcSettings settings = new DataGridViewColumnCalcSettings();
+			settings.Formula = "[Price] + 1";
+			manager.SetColumnCalcSettings(grid.Columns["Qty"], settings);
+			Assert.Equal("3", Cell(grid, 0, "Qty"));
+			Assert.Equal("5", Cell(grid, 1, "Qty"));
 			form.Dispose();
 		}
 

@@ -400,6 +400,8 @@ namespace Infragistics.Win.UltraWinCalcManager
 			// 
 			if ( ! this.CalcReferenceProxy.Formula.HasSyntaxError )
 				this.parentCollection.CalcManager.AddFormula( this.CalcReferenceProxy.Formula );
+			else
+				this.parentCollection.CalcManager.NotifyValueChanged( this.calcReferenceProxy );
 		}
 
 		#endregion // CompileFormula

@@ -199,7 +199,9 @@ namespace Infragistics.Win.UltraWinCalcManager
 			this.InternalInsert(index, namedReference);
 			this.NotifyPropChange(PropertyIds.Added);
 
-            this.calcManager.AddReference(namedReference.CalcReferenceProxy as Infragistics.Win.CalcEngine.IUltraCalcReference);
+			// While the manager initialises, the proxy is deferred and EndInit adds it.
+			if ( ! ( (UltraCalcManager)this.calcManager ).initializing )
+				this.calcManager.AddReference(namedReference.CalcReferenceProxy as Infragistics.Win.CalcEngine.IUltraCalcReference);
 		}
 
 		#endregion Insert

@@ -77,7 +77,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 					this.formula = value;
 
 					// No need to compile the formula in design mode, it'll happen on init component.
-					if ( !calcManager.IsInDesignMode && !calcManager.initializing )
+					if ( null != calcManager && !calcManager.IsInDesignMode && !calcManager.initializing )
 					{
 						this.ColumnReference.SetAndCompileFormula( this.formula );
 					}

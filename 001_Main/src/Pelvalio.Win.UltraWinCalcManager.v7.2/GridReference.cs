@@ -584,7 +584,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 						DataGridViewRow row = e.Element as DataGridViewRow;
 						foreach ( DataGridViewCell cell in row.Cells )
 						{
-							DataGridViewColumn column = this.Grid.Columns[ cell.ColumnIndex ];
+							DataGridViewColumn column = this.Grid.Columns[ row.Cells.IndexOf( cell ) ];
 							ColumnReference columnReference = this.GetColumnReference( column );
 							CellReference cellReference = columnReference.GetCellReference( cell, false );
 							if ( null != cellReference )

@@ -51,6 +51,10 @@ namespace Infragistics.Win.UltraWinCalcManager
             get
 
             {
+				// A formula that does not compile has no result but its syntax error.
+				if ( this.HasFormulaSyntaxError )
+					return new UltraCalcValue( new UltraCalcErrorValue( UltraCalcErrorCode.Value, this.Formula.SyntaxError ) );
+
 				return this.calcValue;
             }
             set
