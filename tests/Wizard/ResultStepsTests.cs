@@ -52,15 +52,18 @@ namespace Tests.Wizard
 		[Fact]
 		public void PhaseDataLetsTheUserMaterialOnWhenTheScaleIsCelsius()
 		{
-			// -20 °C is -4 °F: the user material's MP sits in the -4 °F row, where Next must look.
+			// -12 °C is 10.4 °F: the MPs sit in the row of the nearest whole °F, 10 °F, where Next and Summary look.
 			DialogDriver driver = new DialogDriver();
-			MaterialSelectionWizard wizard = WalkToPhaseData(driver, -20.0, true);
+			MaterialSelectionWizard wizard = WalkToPhaseData(driver, -12.0, true);
 			try
 			{
-				Assert.Equal(0.25, wizard.GetMPForMaterialAtTemperature("Brine X", -4), 9);
+				UltraGridRow row = Row(Grid(wizard, "StepPhaseData", "_phaseDataGrid"), "Fahrenheit", 10.0);
+				Assert.Equal(0.25, (double)row.Cells["Brine X_MP"].Value, 9);
+				Assert.Equal(26.0 / 15.3 - 1, wizard.GetMPForMaterialAtTemperature("NaCl", 10.4), 9);
 				Assert.True(wizard.NextEnabled);
 				Click(wizard, "_next");
 				Assert.True(wizard.GetStep("StepSummary").Visible);
+				Assert.DoesNotContain("Too Cold", FinalScores(Grid(wizard, "StepSummary", "_finalScoreGrid")));
 			}
 			finally
 			{

@@ -726,21 +726,18 @@ namespace TordaRia.Obvotra.Steps {
 				if (o != null && o != DBNull.Value) { 
 					ecValue = (double) dr.ItemArray [dr.Table.Columns[VALUE_COLUMN_NAME].Ordinal];
 				}
-				string celciusColumnName = string.Empty;
+				double temperatureInFarenheit = Wizard.Temperature;
 				if (Wizard.TempScale == TemperatureScale.Celsius) {
-					celciusColumnName = _phaseDataDataset.PhaseData.CelsiusColumn.ColumnName;
+					temperatureInFarenheit = DataManager.FarenheitFromCelcius (Wizard.Temperature);
 				}
-				else {
-					celciusColumnName = _phaseDataDataset.PhaseData.FahrenheitColumn.ColumnName;
-				}
+				UltraGridRow temperatureRow = FindTemperatureRow (temperatureInFarenheit);
 
 				foreach (UltraGridRow row in _phaseDataGrid.Rows) {
 					UltraGridCell mpCell = row.Cells[mpColumnName];
 					UltraGridCell bcCell = row.Cells[bcColumnName];
 					UltraGridCell ecCell = row.Cells[ecColumnName];
 					
-					double temperature = (double) row.Cells[celciusColumnName].Value;
-					if (temperature == Wizard.Temperature) {
+					if (row == temperatureRow) {
 						ecCell.Value = ecValue;
 						mpCell.Value = double.Parse(bcCell.Value.ToString())/ecValue - 1.0;
 						row.Activate();
@@ -781,7 +778,7 @@ namespace TordaRia.Obvotra.Steps {
 			
 			foreach (UltraGridRow row in this._phaseDataGrid.Rows) {
 				if (row.Cells[this._phaseDataDataset.PhaseData.FahrenheitColumn.ColumnName].Value.
-					Equals (temperatureInFarenheit)) {
+					Equals (Math.Round (temperatureInFarenheit))) {
 					return row;
 				}
 			}
