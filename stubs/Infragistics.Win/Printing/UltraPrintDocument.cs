@@ -93,6 +93,13 @@ namespace Infragistics.Win.Printing
 		/// </summary>
 		protected override void OnPrintPage(PrintPageEventArgs e)
 		{
+			// Mono's printer graphics counts in points, the page bounds in hundredths of an inch;
+			// it keeps one Graphics, and so its transform, from page to page.
+			if (!this.PrintController.IsPreview)
+			{
+				e.Graphics.ResetTransform();
+				e.Graphics.ScaleTransform(0.72f, 0.72f);
+			}
 			base.OnPrintPage(e);
 
 			PagePrintingEventArgs printing = new PagePrintingEventArgs();
@@ -111,12 +118,13 @@ namespace Infragistics.Win.Printing
 			{
 				Font font = Control.DefaultFont;
 				int height = (int)Math.Ceiling(font.GetHeight(e.Graphics));
-				Rectangle footerArea = new Rectangle(body.Left, body.Bottom - height, body.Width, height);
+				// Mono's printer graphics draws no string laid out in a rectangle: draw at a point.
+				PointF footerPoint = new PointF(body.Left + body.Width / 2f, body.Bottom);
 				using (StringFormat format = new StringFormat())
 				{
 					format.Alignment = StringAlignment.Center;
 					format.LineAlignment = StringAlignment.Far;
-					e.Graphics.DrawString(footerText, font, Brushes.Black, footerArea, format);
+					e.Graphics.DrawString(footerText, font, Brushes.Black, footerPoint, format);
 				}
 				body.Height -= height * 2;
 			}
