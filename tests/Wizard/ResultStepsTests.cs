@@ -152,15 +152,20 @@ namespace Tests.Wizard
 				PrintDocument document = (PrintDocument)Field(step, "_printDocument");
 				document.PrintPage += new PrintPageEventHandler(driver.HandlePrintPage);
 
-				ClickTool(step, "PrintPreview");
-				Assert.True(driver.Seen.Contains("UltraPrintPreviewDialog"));
-				Assert.Equal(1, driver.Pages);
-
-				// Printed on the printer (CUPS "PDF" here), not into the preview's controller.
+				// Printed on the printer (CUPS "PDF" here): its page carries at least the footer's text.
+				DateTime printing = DateTime.Now;
 				ClickTool(step, "Print");
 				Assert.True(driver.Seen.Contains("Print"));
-				Assert.Equal(2, driver.Pages);
-				Assert.IsType<StandardPrintController>(Field(document.PrintController, "underlyingController"));
+				Assert.Equal(1, driver.PrintedPages);
+				Assert.Contains("/Font", PrintedPdf(printing));
+
+				// The preview draws its own pages and sends none to the printer; then Print prints again.
+				ClickTool(step, "PrintPreview");
+				Assert.True(driver.Seen.Contains("UltraPrintPreviewDialog"));
+				Assert.Equal(1, driver.PreviewPages);
+				Assert.Equal(1, driver.PrintedPages);
+				ClickTool(step, "Print");
+				Assert.Equal(2, driver.PrintedPages);
 				Assert.Empty(driver.Messages);
 
 				ClickTool(step, "PageSetup");
@@ -255,6 +260,26 @@ namespace Tests.Wizard
 			Click(wizard, "_next");
 			Assert.True(wizard.GetStep("StepReport").Visible);
 			return wizard;
+		}
+
+		/// <summary>
+		/// The PDF that the PDF printer (CUPS-PDF, into ~/PDF) writes after <paramref name="since"/>,
+		/// once it is complete (waiting up to 30 s).
+		/// </summary>
+		private static string PrintedPdf(DateTime since)
+		{
+			string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "PDF");
+			for (int i = 0; i < 300; i++)
+			{
+				foreach (string file in Directory.Exists(folder) ? Directory.GetFiles(folder, "*.pdf") : new string[0])
+				{
+					string pdf = File.GetLastWriteTime(file) >= since ? File.ReadAllText(file) : string.Empty;
+					if (pdf.TrimEnd().EndsWith("%%EOF"))
+						return pdf;
+				}
+				System.Threading.Thread.Sleep(100);
+			}
+			return string.Empty;
 		}
 
 		private static void Stop(MaterialSelectionWizard wizard, DialogDriver driver)
@@ -405,7 +430,8 @@ namespace Tests.Wizard
 			public Queue SaveNames = new Queue();
 			public string CandidateName;
 			public FileStream LockedFile;
-			public int Pages;
+			public int PreviewPages;
+			public int PrintedPages;
 
 			private MaterialSelectionWizard wizard;
 			private Timer timer;
@@ -432,7 +458,10 @@ namespace Tests.Wizard
 
 			public void HandlePrintPage(object sender, PrintPageEventArgs e)
 			{
-				this.Pages++;
+				if (((PrintDocument)sender).PrintController.IsPreview)
+					this.PreviewPages++;
+				else
+					this.PrintedPages++;
 			}
 
 			private void HandleTick(object sender, EventArgs e)
@@ -474,7 +503,7 @@ namespace Tests.Wizard
 				}
 				else if (form is UltraPrintPreviewDialog)
 				{
-					if (this.Pages > 0 || this.waits++ > 50)
+					if (this.PreviewPages > 0 || this.waits++ > 50)
 						form.Close();
 				}
 				else if (name == "Save Report As")

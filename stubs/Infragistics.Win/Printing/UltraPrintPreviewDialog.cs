@@ -103,6 +103,10 @@ namespace Infragistics.Win.Printing
 				if (this.previewControl.Document != null)
 					this.previewControl.Document.PrintController = this.documentController;
 				this.documentController = value == null ? null : value.PrintController;
+				// It also prints through a controller with a status dialog that the document already has
+				// (PrintDialog's, to the printer): leave the document none, so that it puts its own in.
+				if (value != null)
+					value.PrintController = null;
 				this.previewControl.Document = value;
 			}
 		}
