@@ -101,6 +101,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.gridView.Leave += new EventHandler(this.HandleGridLeave);
 			this.gridView.MouseDown += new MouseEventHandler(this.HandleGridMouseDown);
 			this.gridView.KeyPress += new KeyPressEventHandler(this.HandleGridKeyPress);
+			this.gridView.CellPainting += new DataGridViewCellPaintingEventHandler(this.HandleCellPainting);
 			this.Controls.Add(this.gridView);
 		}
 
@@ -237,11 +238,14 @@ namespace Infragistics.Win.UltraWinGrid
 				? DataGridViewEditMode.EditOnKeystrokeOrF2 : DataGridViewEditMode.EditOnEnter;
 			this.gridView.AutoSizeColumnsMode = this.layout.AutoFitStyle == AutoFitStyle.ResizeAllColumns
 				? DataGridViewAutoSizeColumnsMode.Fill : DataGridViewAutoSizeColumnsMode.None;
+			this.gridView.ScrollBars = this.layout.Scrollbars == Scrollbars.None ? ScrollBars.None : ScrollBars.Both;
 		}
 
 		/// <summary>
 		/// One DataGridView column per shown column key: band 0's shown columns in visible order,
-		/// then band 1's columns whose keys band 0 does not show.
+		/// then band 1's columns whose keys band 0 does not show. The header line shows the column
+		/// captions of a band whose column headers are visible, else the caption of a band whose header
+		/// is visible (see HandleCellPainting).
 		/// </summary>
 		private void BuildColumns()
 		{
@@ -253,6 +257,7 @@ namespace Infragistics.Win.UltraWinGrid
 			if (this.Band1 != null && this.layout.ViewStyle != ViewStyle.SingleBand)
 				AddShownColumns(this.Band1, shown);
 
+			bool headers = false;
 			foreach (UltraGridColumn column in shown)
 			{
 				DataGridViewColumn gridColumn;
@@ -261,7 +266,8 @@ namespace Infragistics.Win.UltraWinGrid
 				else
 					gridColumn = new DataGridViewTextBoxColumn();
 				gridColumn.Name = column.Key;
-				gridColumn.HeaderText = column.Header.Caption;
+				gridColumn.HeaderText = column.Band.ColHeadersVisible ? column.Header.Caption : string.Empty;
+				headers = headers || column.Band.ColHeadersVisible || column.Band.HeaderVisible;
 				gridColumn.Tag = column;
 				int width = column.Width;
 				if (column.MinWidth > 0 && width < column.MinWidth)
@@ -280,6 +286,7 @@ namespace Infragistics.Win.UltraWinGrid
 					gridColumn.HeaderCell.SortGlyphDirection = column.SortIndicator == SortIndicator.Ascending
 						? SortOrder.Ascending : SortOrder.Descending;
 			}
+			this.gridView.ColumnHeadersVisible = headers;
 		}
 
 		private static void AddShownColumns(UltraGridBand band, ArrayList shown)
@@ -906,6 +913,31 @@ namespace Infragistics.Win.UltraWinGrid
 				return;
 			row.Expanded = !row.Expanded;
 			this.RequestRebuild();
+		}
+
+		/// <summary>
+		/// The caption of a band whose header is shown (and its column captions not) spans the header
+		/// cells of the band's columns: each draws its background and its part of the caption.
+		/// </summary>
+		private void HandleCellPainting(object sender, DataGridViewCellPaintingEventArgs e)
+		{
+			if (e.RowIndex != -1 || e.ColumnIndex < 0)
+				return;
+			UltraGridBand band = ((UltraGridColumn)this.gridView.Columns[e.ColumnIndex].Tag).Band;
+			if (band.ColHeadersVisible || !band.HeaderVisible)
+				return;
+			int left = e.CellBounds.X;
+			for (int i = e.ColumnIndex - 1; i >= 0 && ((UltraGridColumn)this.gridView.Columns[i].Tag).Band == band; i--)
+				left -= this.gridView.Columns[i].Width;
+			bool last = e.ColumnIndex == this.gridView.Columns.Count - 1
+				|| ((UltraGridColumn)this.gridView.Columns[e.ColumnIndex + 1].Tag).Band != band;
+			e.Paint(e.ClipBounds, last ? DataGridViewPaintParts.Background | DataGridViewPaintParts.Border : DataGridViewPaintParts.Background);
+			e.Graphics.SetClip(e.CellBounds);
+			TextRenderer.DrawText(e.Graphics, band.Header.Caption, e.CellStyle.Font,
+				new Rectangle(left, e.CellBounds.Y, e.CellBounds.Right - left, e.CellBounds.Height), e.CellStyle.ForeColor,
+				TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+			e.Graphics.ResetClip();
+			e.Handled = true;
 		}
 
 		private void HandleDataError(object sender, DataGridViewDataErrorEventArgs e)

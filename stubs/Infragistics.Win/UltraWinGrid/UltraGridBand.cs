@@ -121,14 +121,14 @@ namespace Infragistics.Win.UltraWinGrid
 			get { return this.header; }
 		}
 
-		/// <summary>Whether column headers are shown (stored only).</summary>
+		/// <summary>Whether the column captions are shown in the header line.</summary>
 		public bool ColHeadersVisible
 		{
 			get { return this.colHeadersVisible; }
 			set { this.colHeadersVisible = value; }
 		}
 
-		/// <summary>Whether the band header is shown (stored only).</summary>
+		/// <summary>Whether the band's caption is shown in the header line (when its column captions are not).</summary>
 		public bool HeaderVisible
 		{
 			get { return this.headerVisible; }
@@ -264,7 +264,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Caption of the band (stored only).
+		/// Caption of the band, shown when the band's header is visible.
 		/// </summary>
 		public string Caption
 		{

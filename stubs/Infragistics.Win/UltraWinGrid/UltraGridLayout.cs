@@ -188,7 +188,7 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.scrollStyle = value; }
 		}
 
-		/// <summary>Scroll bars (stored only).</summary>
+		/// <summary>Scroll bars: None shows none.</summary>
 		public Scrollbars Scrollbars
 		{
 			get { return this.scrollbars; }
