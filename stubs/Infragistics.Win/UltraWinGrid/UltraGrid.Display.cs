@@ -1,7 +1,9 @@
 // Stand-in for the vendor's grid (Infragistics.Win.UltraWinGrid): the part of UltraGrid that shows its
 // rows in a hosted DataGridView. The DataGridView is unbound and is rebuilt from the grid's model
 // (band 0 rows, group-by rows, expanded child rows, summary lines) whenever the structure changes; its
-// editing, key, mouse and sorting events are turned into the grid's events and actions.
+// editing, key, mouse and sorting events are turned into the grid's events and actions. With the
+// horizontal band view style band 1's columns stand right of band 0's and a parent row's first child
+// shares its line.
 using System;
 using System.Collections;
 using System.Drawing;
@@ -38,6 +40,8 @@ namespace Infragistics.Win.UltraWinGrid
 		private class DisplayRow
 		{
 			public UltraGridRow Row;
+			// The first child row, shown beside its parent (horizontal band view style).
+			public UltraGridRow Child;
 			public RowsCollection Rows;
 			public Hashtable Summaries;
 			public int Level;
@@ -218,7 +222,7 @@ namespace Infragistics.Win.UltraWinGrid
 				this.ApplyGridSettings();
 				this.BuildColumns();
 				if (this.gridView.Columns.Count > 0)
-					this.AddRows(this.EnsureRows(), 0, true);
+					this.AddRows(this.EnsureRows(), 0, true, null);
 				this.RestoreActiveCell();
 				if (firstShownRow > 0 && firstShownRow < this.gridView.Rows.Count && this.IsHandleCreated)
 					this.gridView.FirstDisplayedScrollingRowIndex = firstShownRow;
@@ -242,10 +246,18 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
+		/// Whether band 1 is shown beside band 0 (horizontal band view style) rather than under it.
+		/// </summary>
+		private bool BandsBeside
+		{
+			get { return this.layout.ViewStyleBand == ViewStyleBand.Horizontal && this.layout.ViewStyle != ViewStyle.SingleBand; }
+		}
+
+		/// <summary>
 		/// One DataGridView column per shown column key: band 0's shown columns in visible order,
-		/// then band 1's columns whose keys band 0 does not show. The header line shows the column
-		/// captions of a band whose column headers are visible, else the caption of a band whose header
-		/// is visible (see HandleCellPainting).
+		/// then band 1's columns whose keys band 0 does not show (all of them when the bands stand
+		/// beside each other). The header line shows the column captions of a band whose column
+		/// headers are visible, else the caption of a band whose header is visible (see HandleCellPainting).
 		/// </summary>
 		private void BuildColumns()
 		{
@@ -253,9 +265,9 @@ namespace Infragistics.Win.UltraWinGrid
 			if (band0 == null)
 				return;
 			ArrayList shown = new ArrayList();
-			AddShownColumns(band0, shown);
+			AddShownColumns(band0, shown, false);
 			if (this.Band1 != null && this.layout.ViewStyle != ViewStyle.SingleBand)
-				AddShownColumns(this.Band1, shown);
+				AddShownColumns(this.Band1, shown, this.BandsBeside);
 
 			bool headers = false;
 			foreach (UltraGridColumn column in shown)
@@ -289,7 +301,7 @@ namespace Infragistics.Win.UltraWinGrid
 			this.gridView.ColumnHeadersVisible = headers;
 		}
 
-		private static void AddShownColumns(UltraGridBand band, ArrayList shown)
+		private static void AddShownColumns(UltraGridBand band, ArrayList shown, bool beside)
 		{
 			foreach (UltraGridColumn column in band.Columns.GetOrderedColumns())
 			{
@@ -298,7 +310,7 @@ namespace Infragistics.Win.UltraWinGrid
 				bool present = false;
 				foreach (UltraGridColumn other in shown)
 				{
-					if (other.Key == column.Key)
+					if (other.Key == column.Key && !beside)
 						present = true;
 				}
 				if (!present)
@@ -308,31 +320,40 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>
 		/// Adds the shown rows of <paramref name="collection"/> with its summary lines, and the rows of
-		/// expanded group-by and parent rows under them.
+		/// expanded group-by and parent rows under them (but <paramref name="beside"/>, the child row
+		/// already shown on its parent's line).
 		/// </summary>
-		private void AddRows(RowsCollection collection, int level, bool isRoot)
+		private void AddRows(RowsCollection collection, int level, bool isRoot, UltraGridRow beside)
 		{
 			this.AddSummaryLines(collection, level, true, isRoot);
 			foreach (UltraGridRow row in collection)
 			{
-				if (row.Hidden)
+				if (row.Hidden || row == beside)
 					continue;
 				if (row.GroupRows != null)
 				{
 					this.AddRow(new DisplayRow(row, null, level), true);
 					if (row.Expanded)
-						this.AddRows(row.GroupRows, level + 1, false);
+						this.AddRows(row.GroupRows, level + 1, false, null);
 					continue;
 				}
 				if (!row.Band.ColumnFilters.Passes(row))
 					continue;
-				this.AddRow(new DisplayRow(row, null, level), false);
+				DisplayRow display = new DisplayRow(row, null, level);
+				RowsCollection childRows = null;
 				if (row.Expanded && this.layout.ViewStyle != ViewStyle.SingleBand)
+					childRows = this.GetChildRows(row);
+				if (childRows != null && this.BandsBeside)
 				{
-					RowsCollection childRows = this.GetChildRows(row);
-					if (childRows != null && childRows.Count > 0)
-						this.AddRows(childRows, level + 1, false);
+					foreach (UltraGridRow child in childRows)
+					{
+						if (display.Child == null && !child.Hidden && child.Band.ColumnFilters.Passes(child))
+							display.Child = child;
+					}
 				}
+				this.AddRow(display, false);
+				if (childRows != null && childRows.Count > 0)
+					this.AddRows(childRows, level + 1, false, display.Child);
 			}
 			this.AddSummaryLines(collection, level, false, isRoot);
 		}
@@ -444,7 +465,6 @@ namespace Infragistics.Win.UltraWinGrid
 
 		private void ApplyDataRow(DataGridViewRow gridRow, DisplayRow display)
 		{
-			UltraGridRow row = display.Row;
 			for (int i = 0; i < gridRow.Cells.Count; i++)
 			{
 				DataGridViewCell gridCell = gridRow.Cells[i];
@@ -472,8 +492,8 @@ namespace Infragistics.Win.UltraWinGrid
 				gridCell.ToolTipText = cell.ToolTipText == null ? string.Empty : cell.ToolTipText;
 
 				string error = string.Empty;
-				if (cell.Column.DataColumn != null && this.ShowsDataErrors(row.Band))
-					error = row.DataRow.GetColumnError(cell.Column.DataColumn);
+				if (cell.Column.DataColumn != null && this.ShowsDataErrors(cell.Row.Band))
+					error = cell.Row.DataRow.GetColumnError(cell.Column.DataColumn);
 				gridCell.ErrorText = error;
 				this.ApplyStyle(gridCell, cell, error.Length > 0, i == 0 ? display.Level : 0);
 			}
@@ -570,6 +590,8 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				DataGridViewCell gridCell = gridRow.Cells[i];
 				SummarySettings summary = (SummarySettings)display.Summaries[this.gridView.Columns[i].Name];
+				if (this.BandsBeside && ((UltraGridColumn)this.gridView.Columns[i].Tag).Band != display.Rows.Band)
+					summary = null;
 				gridCell.Value = summary == null ? null : summary.FormatValue(this.SummaryValue(summary, display.Rows));
 				gridCell.ReadOnly = true;
 				gridCell.Style.BackColor = Color.WhiteSmoke;
@@ -598,7 +620,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				for (int i = 0; i < this.gridView.Columns.Count; i++)
 				{
-					if (this.gridView.Columns[i].Name == this.activeCell.Column.Key)
+					if (this.CellAt(rowIndex, i) == this.activeCell)
 						columnIndex = i;
 				}
 			}
@@ -623,12 +645,19 @@ namespace Infragistics.Win.UltraWinGrid
 
 		#region Mapping between the DataGridView and the model
 
+		/// <summary>
+		/// The cell a DataGridView cell shows: of the line's row, or (bands beside each other) of the
+		/// line's row of the column's band.
+		/// </summary>
 		private UltraGridCell CellOf(DisplayRow display, int columnIndex)
 		{
-			if (display.Row == null || display.Row.Cells == null)
+			UltraGridRow row = display.Row;
+			if (this.BandsBeside && row != null && ((UltraGridColumn)this.gridView.Columns[columnIndex].Tag).Band != row.Band)
+				row = display.Child;
+			if (row == null || row.Cells == null)
 				return null;
-			UltraGridColumn column = display.Row.Band.Columns.Find(this.gridView.Columns[columnIndex].Name);
-			return column == null ? null : display.Row.Cells[column];
+			UltraGridColumn column = row.Band.Columns.Find(this.gridView.Columns[columnIndex].Name);
+			return column == null ? null : row.Cells[column];
 		}
 
 		private UltraGridCell CellAt(int rowIndex, int columnIndex)
@@ -650,7 +679,8 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			for (int i = 0; i < this.gridView.Rows.Count; i++)
 			{
-				if (((DisplayRow)this.gridView.Rows[i].Tag).Row == row)
+				DisplayRow display = (DisplayRow)this.gridView.Rows[i].Tag;
+				if (display.Row == row || display.Child == row)
 					return i;
 			}
 			return -1;
@@ -842,7 +872,7 @@ namespace Infragistics.Win.UltraWinGrid
 			{
 				Point address = this.gridView.CurrentCellAddress;
 				this.activeCell = this.CellAt(address.Y, address.X);
-				this.activeRow = this.RowAt(address.Y);
+				this.activeRow = this.activeCell != null ? this.activeCell.Row : this.RowAt(address.Y);
 				if (this.editCell != null && this.editCell != this.activeCell)
 					this.editCell = null;
 			}
@@ -1174,7 +1204,7 @@ namespace Infragistics.Win.UltraWinGrid
 		{
 			this.gridView.CurrentCell = this.gridView[columnIndex, rowIndex];
 			this.activeCell = this.CellAt(rowIndex, columnIndex);
-			this.activeRow = this.RowAt(rowIndex);
+			this.activeRow = this.activeCell != null ? this.activeCell.Row : this.RowAt(rowIndex);
 		}
 
 		/// <summary>

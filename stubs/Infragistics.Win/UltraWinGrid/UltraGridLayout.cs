@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Arrangement of the bands (stored only; grouping follows SortedColumns).
+		/// Arrangement of the bands: Horizontal shows band 1 beside band 0 (grouping follows SortedColumns).
 		/// </summary>
 		public ViewStyleBand ViewStyleBand
 		{
