@@ -1,7 +1,8 @@
 // Stand-in for the vendor's control suite (Infragistics.Win.Misc): UltraGridBagLayoutManager. The
 // designer code of 002_WizardForm already places every managed control where the grid-bag layout put
-// it at design size, so this manager keeps those positions; it holds the constraints, preferred sizes
-// and margins it is given.
+// it at design size, so this manager starts from those positions and, as the container's size comes
+// to differ from its design size, shares the difference out to the columns and rows by their weights;
+// it holds the constraints, preferred sizes and margins it is given.
 using System;
 using System.Collections;
 using System.ComponentModel;
@@ -12,7 +13,7 @@ using Infragistics.Win.Layout;
 namespace Infragistics.Win.Misc
 {
 	/// <summary>
-	/// Lays out the controls of a container by grid-bag constraints (here: as the designer placed them).
+	/// Lays out the controls of a container by grid-bag constraints (here: from where the designer placed them).
 	/// </summary>
 	public class UltraGridBagLayoutManager : Component, ISupportInitialize
 	{
@@ -23,6 +24,12 @@ namespace Infragistics.Win.Misc
 		private Hashtable constraints;
 		private Hashtable preferredSizes;
 		private Hashtable includeInLayout;
+		// The container's client size and each control's bounds as the designer placed them.
+		private Size designSize;
+		private Hashtable designBounds;
+		// Per AnchorType: how many halves of its cells' extra width (height) a control that does not fill them moves by.
+		private static readonly int[] HalvesX = new int[] { 1, 1, 0, 0, 2, 1, 2 };
+		private static readonly int[] HalvesY = new int[] { 1, 0, 0, 1, 2, 2, 1 };
 
 		#endregion
 
@@ -37,6 +44,7 @@ namespace Infragistics.Win.Misc
 			this.constraints = new Hashtable();
 			this.preferredSizes = new Hashtable();
 			this.includeInLayout = new Hashtable();
+			this.designBounds = new Hashtable();
 			if (container != null)
 				container.Add(this);
 		}
@@ -98,8 +106,79 @@ namespace Infragistics.Win.Misc
 		{
 		}
 
+		/// <summary>
+		/// Takes the designer's placement as the layout at the container's present (design) size.
+		/// </summary>
 		void ISupportInitialize.EndInit()
 		{
+			this.designSize = this.containerControl.ClientSize;
+			foreach (Control control in this.constraints.Keys)
+				this.designBounds[control] = control.Bounds;
+			this.containerControl.Resize += new EventHandler(this.HandleContainerResize);
+		}
+
+		#endregion
+
+		#region Layout
+
+		/// <summary>
+		/// Shares the container's extra (or missing) width and height out to the columns and rows by
+		/// their weights (the largest weight of their controls); a control moves with the cells before
+		/// it and stretches with its own cells where it fills them, else it keeps its anchor in them.
+		/// </summary>
+		private void HandleContainerResize(object sender, EventArgs e)
+		{
+			Hashtable columnWeights = new Hashtable();
+			Hashtable rowWeights = new Hashtable();
+			foreach (GridBagConstraint constraint in this.constraints.Values)
+			{
+				KeepLargest(columnWeights, Math.Max(constraint.OriginX, 0), constraint.WeightX);
+				KeepLargest(rowWeights, Math.Max(constraint.OriginY, 0), constraint.WeightY);
+			}
+			Size size = this.containerControl.ClientSize;
+			foreach (DictionaryEntry entry in this.constraints)
+			{
+				GridBagConstraint constraint = (GridBagConstraint)entry.Value;
+				Rectangle bounds = (Rectangle)this.designBounds[entry.Key];
+				int column = Math.Max(constraint.OriginX, 0);
+				int row = Math.Max(constraint.OriginY, 0);
+				int extraX = Share(columnWeights, column, column + constraint.SpanX, size.Width - this.designSize.Width);
+				int extraY = Share(rowWeights, row, row + 1, size.Height - this.designSize.Height);
+				bounds.X += Share(columnWeights, 0, column, size.Width - this.designSize.Width);
+				bounds.Y += Share(rowWeights, 0, row, size.Height - this.designSize.Height);
+				if (constraint.Fill == FillType.Horizontal || constraint.Fill == FillType.Both)
+					bounds.Width += extraX;
+				else
+					bounds.X += extraX * HalvesX[(int)constraint.Anchor] / 2;
+				if (constraint.Fill == FillType.Vertical || constraint.Fill == FillType.Both)
+					bounds.Height += extraY;
+				else
+					bounds.Y += extraY * HalvesY[(int)constraint.Anchor] / 2;
+				((Control)entry.Key).Bounds = bounds;
+			}
+		}
+
+		private static void KeepLargest(Hashtable weights, int index, float weight)
+		{
+			if (!weights.ContainsKey(index) || (float)weights[index] < weight)
+				weights[index] = weight;
+		}
+
+		/// <summary>
+		/// The part of <paramref name="extra"/> that falls to the columns (rows) from <paramref name="first"/>
+		/// up to <paramref name="end"/>.
+		/// </summary>
+		private static int Share(Hashtable weights, int first, int end, int extra)
+		{
+			float total = 0;
+			float part = 0;
+			foreach (DictionaryEntry entry in weights)
+			{
+				total += (float)entry.Value;
+				if ((int)entry.Key >= first && (int)entry.Key < end)
+					part += (float)entry.Value;
+			}
+			return total == 0 ? 0 : (int)(extra * part / total);
 		}
 
 		#endregion
