@@ -121,5 +121,29 @@ namespace Infragistics.Win.Misc
 		}
 
 		#endregion
+
+		#region Painting
+
+		/// <summary>
+		/// Draws the image, and the text clipped at the label's edges as the vendor's label draws it:
+		/// Mono's Label leaves out every line that does not fit whole, which blanked a 16-px label and
+		/// cut a 32-px one to one line at 9.75 pt.
+		/// </summary>
+		protected override void OnPaint(PaintEventArgs e)
+		{
+			if (this.Image != null)
+				this.DrawImage(e.Graphics, this.Image, this.ClientRectangle, this.ImageAlign);
+			// ContentAlignment: 0x222 the centred ones, 0x444 the right ones; 0x10.. middle, 0x100.. bottom.
+			int align = (int)this.TextAlign;
+			using (StringFormat format = new StringFormat())
+			using (SolidBrush brush = new SolidBrush(this.Enabled ? this.ForeColor : SystemColors.GrayText))
+			{
+				format.Alignment = (align & 0x222) != 0 ? StringAlignment.Center : (align & 0x444) != 0 ? StringAlignment.Far : StringAlignment.Near;
+				format.LineAlignment = align >= 0x100 ? StringAlignment.Far : align >= 0x10 ? StringAlignment.Center : StringAlignment.Near;
+				e.Graphics.DrawString(this.Text, this.Font, brush, this.ClientRectangle, format);
+			}
+		}
+
+		#endregion
 	}
 }
