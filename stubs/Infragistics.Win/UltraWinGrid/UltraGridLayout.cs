@@ -124,7 +124,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Arrangement of the bands (stored only; grouping follows SortedColumns).
+		/// Arrangement of the bands: Horizontal shows band 1 beside band 0 (grouping follows SortedColumns).
 		/// </summary>
 		public ViewStyleBand ViewStyleBand
 		{
@@ -188,7 +188,7 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.scrollStyle = value; }
 		}
 
-		/// <summary>Scroll bars (stored only).</summary>
+		/// <summary>Scroll bars: None shows none.</summary>
 		public Scrollbars Scrollbars
 		{
 			get { return this.scrollbars; }
