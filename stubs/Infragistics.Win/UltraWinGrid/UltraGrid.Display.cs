@@ -8,6 +8,7 @@ using System;
 using System.Collections;
 using System.Drawing;
 using System.Globalization;
+using System.Reflection;
 using System.Windows.Forms;
 using Infragistics.Win.UltraWinEditors;
 
@@ -65,6 +66,26 @@ namespace Infragistics.Win.UltraWinGrid
 			public GridView(UltraGrid owner)
 			{
 				this.owner = owner;
+				this.HorizontalScrollBar.Scroll += new ScrollEventHandler(this.HandleHorizontalScroll);
+			}
+
+			/// <summary>
+			/// Mono's DataGridView starts at the column under the scroll bar's value, so it never scrolls
+			/// past a first column wider than the part that does not fit: there the bar's range is spread
+			/// over the columns that can scroll off.
+			/// </summary>
+			private void HandleHorizontalScroll(object sender, ScrollEventArgs e)
+			{
+				FieldInfo firstColumn = typeof(DataGridView).GetField("first_col_index", BindingFlags.Instance | BindingFlags.NonPublic);
+				int range = this.HorizontalScrollBar.Maximum - this.HorizontalScrollBar.LargeChange + 1;
+				if (firstColumn == null || range <= 0)
+					return;
+				int fits = this.ClientSize.Width - (this.VerticalScrollBar.Visible ? this.VerticalScrollBar.Width : 0);
+				int last = this.Columns.Count;
+				while (last > 0 && fits >= this.Columns[last - 1].Width)
+					fits -= this.Columns[--last].Width;
+				firstColumn.SetValue(this, Math.Min(last, (int)Math.Round((double)e.NewValue * last / range)));
+				this.Invalidate();
 			}
 
 			protected override bool ProcessCmdKey(ref Message msg, Keys keyData)
