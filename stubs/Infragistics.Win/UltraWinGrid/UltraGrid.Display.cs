@@ -279,6 +279,8 @@ namespace Infragistics.Win.UltraWinGrid
 		/// then band 1's columns whose keys band 0 does not show (all of them when the bands stand
 		/// beside each other). The header line shows the column captions of a band whose column
 		/// headers are visible, else the caption of a band whose header is visible (see HandleCellPainting).
+		/// A row-layout column placed above others is no column of its own: its caption stands over
+		/// theirs, on a second header line.
 		/// </summary>
 		private void BuildColumns()
 		{
@@ -289,10 +291,19 @@ namespace Infragistics.Win.UltraWinGrid
 			AddShownColumns(band0, shown, false);
 			if (this.Band1 != null && this.layout.ViewStyle != ViewStyle.SingleBand)
 				AddShownColumns(this.Band1, shown, this.BandsBeside);
+			Hashtable captions = new Hashtable();
+			foreach (UltraGridColumn column in shown)
+			{
+				UltraGridColumn caption = CaptionAbove(column);
+				if (caption != null)
+					captions[caption] = caption;
+			}
 
 			bool headers = false;
 			foreach (UltraGridColumn column in shown)
 			{
+				if (captions.Contains(column))
+					continue;
 				DataGridViewColumn gridColumn;
 				if (column.DataType == typeof(bool))
 					gridColumn = new DataGridViewCheckBoxColumn();
@@ -320,6 +331,27 @@ namespace Infragistics.Win.UltraWinGrid
 						? SortOrder.Ascending : SortOrder.Descending;
 			}
 			this.gridView.ColumnHeadersVisible = headers;
+			if (captions.Count > 0)
+				this.gridView.ColumnHeadersHeight = 2 * (this.gridView.Font.Height + 8);
+		}
+
+		/// <summary>
+		/// In a row-layout band, the shown column in the top line whose span holds the place of
+		/// <paramref name="column"/> below it, else null.
+		/// </summary>
+		private static UltraGridColumn CaptionAbove(UltraGridColumn column)
+		{
+			RowLayoutColumnInfo place = column.RowLayoutColumnInfo;
+			if (!column.Band.UseRowLayout || place.OriginY == 0)
+				return null;
+			foreach (UltraGridColumn other in column.Band.Columns)
+			{
+				RowLayoutColumnInfo span = other.RowLayoutColumnInfo;
+				if (!other.Hidden && !other.IsChaptered && span.OriginY == 0
+					&& place.OriginX >= span.OriginX && place.OriginX < span.OriginX + span.SpanX)
+					return other;
+			}
+			return null;
 		}
 
 		private static void AddShownColumns(UltraGridBand band, ArrayList shown, bool beside)
@@ -968,27 +1000,57 @@ namespace Infragistics.Win.UltraWinGrid
 
 		/// <summary>
 		/// The caption of a band whose header is shown (and its column captions not) spans the header
-		/// cells of the band's columns: each draws its background and its part of the caption.
+		/// cells of the band's columns: each draws its background and its part of the caption. So does
+		/// the caption of a row-layout column over the columns beneath it, in the upper half of their
+		/// header cells, which show their own captions in the lower half.
 		/// </summary>
 		private void HandleCellPainting(object sender, DataGridViewCellPaintingEventArgs e)
 		{
 			if (e.RowIndex != -1 || e.ColumnIndex < 0)
 				return;
-			UltraGridBand band = ((UltraGridColumn)this.gridView.Columns[e.ColumnIndex].Tag).Band;
-			if (band.ColHeadersVisible || !band.HeaderVisible)
+			object spanned = this.SpannedBy(e.ColumnIndex);
+			if (spanned == null)
 				return;
 			int left = e.CellBounds.X;
-			for (int i = e.ColumnIndex - 1; i >= 0 && ((UltraGridColumn)this.gridView.Columns[i].Tag).Band == band; i--)
+			for (int i = e.ColumnIndex - 1; i >= 0 && this.SpannedBy(i) == spanned; i--)
 				left -= this.gridView.Columns[i].Width;
-			bool last = e.ColumnIndex == this.gridView.Columns.Count - 1
-				|| ((UltraGridColumn)this.gridView.Columns[e.ColumnIndex + 1].Tag).Band != band;
-			e.Paint(e.ClipBounds, last ? DataGridViewPaintParts.Background | DataGridViewPaintParts.Border : DataGridViewPaintParts.Background);
+			bool last = e.ColumnIndex == this.gridView.Columns.Count - 1 || this.SpannedBy(e.ColumnIndex + 1) != spanned;
+			Rectangle captionBounds = new Rectangle(left, e.CellBounds.Y, e.CellBounds.Right - left, e.CellBounds.Height);
+			UltraGridColumn caption = spanned as UltraGridColumn;
+			if (caption != null)
+			{
+				// The column's own caption and sort glyph, moved down to the middle of the lower half.
+				captionBounds.Height /= 2;
+				e.Paint(e.ClipBounds, DataGridViewPaintParts.Background | DataGridViewPaintParts.Border);
+				using (Brush back = new SolidBrush(e.CellStyle.BackColor))
+					e.Graphics.FillRectangle(back, e.CellBounds.X, e.CellBounds.Y, e.CellBounds.Width - (last ? 1 : 0), captionBounds.Height);
+				e.Graphics.SetClip(new Rectangle(e.CellBounds.X, captionBounds.Bottom, e.CellBounds.Width, e.CellBounds.Height - captionBounds.Height));
+				e.Graphics.TranslateTransform(0, e.CellBounds.Height / 4);
+				e.Paint(e.ClipBounds, DataGridViewPaintParts.ContentForeground);
+				e.Graphics.ResetTransform();
+			}
+			else
+				e.Paint(e.ClipBounds, last ? DataGridViewPaintParts.Background | DataGridViewPaintParts.Border : DataGridViewPaintParts.Background);
 			e.Graphics.SetClip(e.CellBounds);
-			TextRenderer.DrawText(e.Graphics, band.Header.Caption, e.CellStyle.Font,
-				new Rectangle(left, e.CellBounds.Y, e.CellBounds.Right - left, e.CellBounds.Height), e.CellStyle.ForeColor,
-				TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
+			TextRenderer.DrawText(e.Graphics, caption != null ? caption.Header.Caption : ((UltraGridBand)spanned).Header.Caption,
+				e.CellStyle.Font, captionBounds, e.CellStyle.ForeColor, TextFormatFlags.VerticalCenter | TextFormatFlags.SingleLine);
 			e.Graphics.ResetClip();
 			e.Handled = true;
+		}
+
+		/// <summary>
+		/// What the header cell of the column at <paramref name="index"/> shares with its neighbours:
+		/// the row-layout column above it, else the band whose caption it shows, else null.
+		/// </summary>
+		private object SpannedBy(int index)
+		{
+			UltraGridColumn column = (UltraGridColumn)this.gridView.Columns[index].Tag;
+			UltraGridColumn caption = CaptionAbove(column);
+			if (caption != null)
+				return caption;
+			if (column.Band.ColHeadersVisible || !column.Band.HeaderVisible)
+				return null;
+			return column.Band;
 		}
 
 		private void HandleDataError(object sender, DataGridViewDataErrorEventArgs e)
@@ -1272,7 +1334,11 @@ namespace Infragistics.Win.UltraWinGrid
 				if (rect.Width <= 0 || rect.Height <= 0)
 					continue;
 				rect.Offset(offset);
-				new HeaderUIElement(root, rect, ((UltraGridColumn)this.gridView.Columns[c].Tag).Header);
+				UltraGridColumn column = (UltraGridColumn)this.gridView.Columns[c].Tag;
+				new HeaderUIElement(root, rect, column.Header);
+				UltraGridColumn caption = CaptionAbove(column);
+				if (caption != null)
+					new HeaderUIElement(root, new Rectangle(rect.X, rect.Y, rect.Width, rect.Height / 2), caption.Header);
 			}
 
 			int first = this.gridView.FirstDisplayedScrollingRowIndex;

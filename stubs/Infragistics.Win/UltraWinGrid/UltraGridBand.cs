@@ -149,7 +149,7 @@ namespace Infragistics.Win.UltraWinGrid
 			set { this.summaryFooterCaption = value; }
 		}
 
-		/// <summary>Whether the band uses a row layout (stored only).</summary>
+		/// <summary>Whether the band uses a row layout: its columns in the top line are captions over the columns beneath them.</summary>
 		public bool UseRowLayout
 		{
 			get { return this.useRowLayout; }

@@ -284,7 +284,7 @@ namespace Infragistics.Win.UltraWinGrid
 		}
 
 		/// <summary>
-		/// Placement in a row layout (stored only).
+		/// Placement in a row layout (only the origins and the horizontal span are used).
 		/// </summary>
 		public RowLayoutColumnInfo RowLayoutColumnInfo
 		{
@@ -469,7 +469,7 @@ namespace Infragistics.Win.UltraWinGrid
 	#region RowLayoutColumnInfo
 
 	/// <summary>
-	/// Placement of a column in a row layout (stored only).
+	/// Placement of a column in a row layout (only the origins and the horizontal span are used).
 	/// </summary>
 	public class RowLayoutColumnInfo
 	{
