@@ -430,7 +430,8 @@ namespace Infragistics.Win.UltraWinGrid
 				else
 					show = area == SummaryDisplayAreas.Default
 						|| ((area & SummaryDisplayAreas.BottomFixed) != 0 && (isRoot || collection.Band != this.Band0));
-				if (!show)
+				// Like its column's cells, a summary under a hidden column is not shown.
+				if (!show || (summary.PositionColumn != null && summary.PositionColumn.Hidden))
 					continue;
 
 				string key = this.ShownKey(summary.PositionColumn);
