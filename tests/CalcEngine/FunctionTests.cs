@@ -133,6 +133,7 @@ namespace Tests.CalcEngine
 		[InlineData(typeof(UltraCalcFunctionRound), -3.0, -2.5, 0)]
 		[InlineData(typeof(UltraCalcFunctionRound), 2.0, 2.5, 0, 1)]
 		[InlineData(typeof(UltraCalcFunctionTrunc), -8.9, -8.97, 1)]
+		[InlineData(typeof(UltraCalcFunctionTrunc), 0.29, 0.29, 2)]
 		[InlineData(typeof(UltraCalcFunctionRound), "#VALUE!", 1, 0, 2)]
 		[InlineData(typeof(UltraCalcFunctionAbs), "#VALUE!", "abc")]
 		public void Rounding(Type function, object expected, params object[] arguments)
@@ -259,6 +260,10 @@ namespace Tests.CalcEngine
 		[InlineData(typeof(UltraCalcFunctionNPer), 59.6738656742946, 0.01, -100, -1000, 10000, 1)]
 		[InlineData(typeof(UltraCalcFunctionNPV), 1188.44341233522, 0.1, -10000, 3000, 4200, 6800)]
 		[InlineData(typeof(UltraCalcFunctionSLN), 2250.0, 30000, 7500, 10)]
+		[InlineData(typeof(UltraCalcFunctionSLN), 9000.0, 30000, 7500, 2.5)]
+		[InlineData(typeof(UltraCalcFunctionPmt), -150.0, 0, 10, 1000, 500)]
+		[InlineData(typeof(UltraCalcFunctionNPer), 10.0, 0, -100, 1000)]
+		[InlineData(typeof(UltraCalcFunctionFV), 2500.0, 0, 10, -200, -500)]
 		[InlineData(typeof(UltraCalcFunctionSYD), 4090.90909090909, 30000, 7500, 10, 1)]
 		[InlineData(typeof(UltraCalcFunctionIPmt), "#NUM!", 0.1 / 12, 37, 36, 8000)]
 		[InlineData(typeof(UltraCalcFunctionSLN), "#DIV/0!", 30000, 7500, 0)]

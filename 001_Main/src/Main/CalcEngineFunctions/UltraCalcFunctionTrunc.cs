@@ -34,7 +34,8 @@ namespace Infragistics.Win.CalcEngine
 
             //Get truncated number
             double power = Math.Pow(10, decimals);
-            double result = number * power;
+            // Read the product to 15 significant digits, so that 0.29 * 100 (28.999999999999996) is not cut to 28.
+            double result = double.Parse((number * power).ToString("G15", CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
             result = result >= 0 ? Math.Floor(result) : Math.Ceiling(result);
             result = result / power;
             return new UltraCalcValue(result);

@@ -53,6 +53,9 @@ namespace Infragistics.Win.CalcEngine
 		internal static double CalculateFV(double rate, double period, double payment,
 			double startingValue, int option)
 		{
+			if (rate == 0)
+				return ((payment * period + startingValue) * -1);
+
 			return ((payment
 				* ((Math.Pow(1 + rate, option == 0 ? period : period + 1) - 1) / rate)
 				- (option == 0 ? 0 : payment)
@@ -205,7 +208,7 @@ namespace Infragistics.Win.CalcEngine
 			}
 			else
 			{
-				return new UltraCalcValue(((pv / period - FV) * -1));
+				return new UltraCalcValue(((pv + FV) / period * -1));
 			}
 		}
 
@@ -300,7 +303,7 @@ namespace Infragistics.Win.CalcEngine
 			}
 			else
 			{
-				return new UltraCalcValue(((FV - pmt) / pv * -1));
+				return new UltraCalcValue(((FV + pmt) / pv * -1));
 			}
 		}
 

@@ -18,7 +18,9 @@ namespace Infragistics.Win.CalcEngine
         /// <returns>Calculated value.</returns>
         protected override UltraCalcValue Evaluate(UltraCalcNumberStack numberStack, int argumentCount)
         {
-            int periods = numberStack.Pop().ToInt32(CultureInfo.InvariantCulture);
+            double periods;
+            if (!numberStack.Pop().ToDouble(out periods))
+                return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Value));
             if(periods == 0)
                 return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Div));
             double salvage, cost;
