@@ -148,6 +148,10 @@ namespace Tests.CalcEngine
 			Assert.True(changed.Contains("Tax"));
 			Assert.True(changed.Contains("Total"));
 			Assert.Empty(log);
+
+			// A designer or binder removes through the non-generic list.
+			((IList)manager.NamedReferences).Remove(manager.NamedReferences["Tax"]);
+			Assert.Equal("#REF!", Result(manager, "Total"));
 		}
 
 		[Fact]
@@ -194,6 +198,18 @@ namespace Tests.CalcEngine
 			width.Text = "wide";
 			Assert.Equal("n/a", area.Text);
 			Assert.Equal(new object[] { "calculation: InvalidValueType" }, log.ToArray());
+
+			// A control whose formula is cleared is a source again.
+			manager.NamedReferences.Add("Twice", "[//Area] * 2");
+			manager.GetCalcSettings(area).Formula = null;
+			area.Text = "7";
+			Assert.Equal("14", Result(manager, "Twice"));
+
+			// A property that holds null is read as null, not as an error.
+			TextBox note = new TextBox();
+			form.Controls.Add(note);
+			manager.SetCalcSettings(note, new CalcSettings("Note", null, null, "Tag", CalcErrorIconAlignment.Default, typeof(double)));
+			Assert.Equal("1", Calc(manager, "[//Note] + 1"));
 			form.Dispose();
 		}
 
@@ -232,6 +248,21 @@ namespace Tests.CalcEngine
 			Application.DoEvents();
 			Assert.Equal("1.5", Cell(grid, 0, "F1"));
 			Assert.Empty(log);
+
+			ArrayList dirtied = new ArrayList();
+			manager.ValueDirtied += delegate(object sender, ValueDirtiedEventArgs e) { dirtied.Add(e.Action); };
+			grid.Columns.Add("Note", "Note");
+			Assert.Equal(1, Count(dirtied, ValueDirtiedAction.ReferenceAdded));
+			dirtied.Clear();
+			grid.Columns.Remove("F0");
+			Assert.Equal(2, Count(dirtied, ValueDirtiedAction.RowReferenceRemoved));
+
+			// The setting is each grid's own.
+			DataGridView other = new DataGridView();
+			form.Controls.Add(other);
+			manager.SetUseInCalcManager(other, false);
+			Assert.True(manager.GetUseInCalcManager(grid));
+			Assert.False(manager.GetUseInCalcManager(other));
 			form.Dispose();
 		}
 
@@ -263,6 +294,17 @@ namespace Tests.CalcEngine
 			Assert.Equal("30", total.Text);
 			Assert.Empty(log);
 			form.Dispose();
+		}
+
+		private static int Count(ArrayList list, object item)
+		{
+			int count = 0;
+			foreach (object listed in list)
+			{
+				if (listed.Equals(item))
+					count++;
+			}
+			return count;
 		}
 
 		private static object Designed(object setting)
@@ -393,6 +435,10 @@ namespace Tests.CalcEngine
 			manager.NamedReferences.Add("Lost2", "3");
 			Assert.Equal("#DIV/0!", Result(manager, "Ratio"));
 			Assert.Equal(new object[] { "reference: Reference", "calculation: DivideByZero" }, log.ToArray());
+
+			Assert.True(manager.EventManager.IsEnabled(CalcManagerEventGroups.ErrorEvents));
+			manager.EventManager.SetEnabled(CalcManagerEventGroups.ErrorEvents, false);
+			Assert.False(manager.EventManager.IsEnabled(CalcManagerEventGroups.ErrorEvents));
 		}
 
 		[Fact]
@@ -459,6 +505,9 @@ namespace Tests.CalcEngine
 			Assert.Equal("40", Cell(grid, 0, "F3"));
 			Assert.Equal("#REF!", Result(manager, "Range"));
 			Assert.Equal("20", Calc(manager, "product([//orders/Qty(*)]) / 400"));
+
+			grid.Rows[0].Cells["Price"].Value = null;
+			Assert.Equal("40", Calc(manager, "[//orders/Qty(Price=3)]"));
 			form.Dispose();
 		}
 

@@ -359,7 +359,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 
 		void IList.Remove( object value )
 		{
-			this.InternalRemove( (NamedReference)value );
+			this.Remove( (NamedReference)value );
 		}
 
 		#endregion Remove

@@ -534,11 +534,8 @@ namespace Infragistics.Win.UltraWinCalcManager
 
 		private void grid_ColumnAdded( object sender, DataGridViewColumnEventArgs e )
 		{
-			ColumnReference columnReference = this.GetColumnReference( e.Column );
-			if ( null == columnReference )
-				return;
-
-			this.iUltraCalcManager.AddReference( columnReference );
+			// GetColumnReference creates the column's reference and adds it to the calc manager.
+			this.GetColumnReference( e.Column );
 		}
 
 		private void Grid_ColumnRemoved( object sender, DataGridViewColumnEventArgs e )

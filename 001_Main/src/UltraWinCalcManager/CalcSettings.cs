@@ -134,10 +134,11 @@ namespace Infragistics.Win.UltraWinCalcManager
 
 					}
 
+					// A control without a formula is a source: its property changes notify the calc manager.
 					if ( isNewFormulaEmpty )
-						this.UnHookPropertyChanged( );
-					else if ( isFormulaEmpty )
 						this.HookPropertyChanged( );
+					else if ( isFormulaEmpty )
+						this.UnHookPropertyChanged( );
 
 					
 				}

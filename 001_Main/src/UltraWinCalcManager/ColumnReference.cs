@@ -440,6 +440,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		public void Dispose()
 		{
 			this.GridReference.RemoveColumnReference(this);
+			this.RemoveAllCellReferences();
 		}
 
 		#endregion

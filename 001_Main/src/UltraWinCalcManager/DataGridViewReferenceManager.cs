@@ -119,6 +119,8 @@ namespace Infragistics.Win.UltraWinCalcManager
 		internal IUltraCalcReference GetCellReference( DataGridViewColumn column,  int rowIndex )
 		{
 			ColumnReference cref = GetColumnReference( column );
+			if ( null == cref )
+				return new UltraCalcReferenceError( column.Name, "Invalid reference." );
 
 			DataGridView grid = column.DataGridView;
 			if ( rowIndex < 0 || rowIndex >= grid.Rows.Count )
@@ -143,7 +145,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 
 		internal static bool EqualValue( DataGridViewRow row, DataGridViewColumn column, string testVal )
 		{
-			string cellVal = row.Cells[column.Name].Value.ToString();
+			string cellVal = Convert.ToString( row.Cells[column.Name].Value );
 
 			return 0 == string.Compare( cellVal, testVal, true); // This method is called only in case insensitive comparison.
 		}

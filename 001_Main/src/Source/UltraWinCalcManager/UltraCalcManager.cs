@@ -166,8 +166,8 @@ namespace Infragistics.Win.UltraWinCalcManager
 		// DataGridViewReferenceManager. Lazily instantiate it.
 		private DataGridViewReferenceManager dataGridViewReferenceManager = null;
 
-		// Whether grids are used in the calc manager.
-		private bool useInCalcManager = true;
+		// Whether each grid is used in the calc manager, by grid; a grid not in it is used.
+		private System.Collections.Hashtable useInCalcManager = new System.Collections.Hashtable();
 
 		#endregion Private Vars
 
@@ -2625,7 +2625,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 			if ( ! ( (IExtenderProvider)this ).CanExtend( grid ) )
 				throw new ArgumentException( SR.GetString( "LE_Exception_35" ) );
 
-			return useInCalcManager;
+			return ! false.Equals( this.useInCalcManager[ grid ] );
 		}
 
 		#endregion // GetUseInCalcManager
@@ -2645,7 +2645,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 			if ( ! ( (IExtenderProvider)this ).CanExtend( grid ) )
 				throw new ArgumentException( SR.GetString( "LE_Exception_35" ) );
 				
-			this.useInCalcManager = useInCalcManager;
+			this.useInCalcManager[ grid ] = useInCalcManager;
 			bool currentlyInCalcMgr = this.DataGridViewReferenceManager.GridReferencesHashtable.ContainsKey( grid ); 
 			if ( currentlyInCalcMgr != useInCalcManager )
 			{

@@ -550,7 +550,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		private object ConvertToTreatAsType( object originalValue )
 		{
 			Type treatAsType = this.calcSettings.TreatAsType;
-            if (treatAsType == null || treatAsType == typeof(object) || originalValue.GetType() == treatAsType)
+            if (treatAsType == null || treatAsType == typeof(object) || originalValue == null || originalValue.GetType() == treatAsType)
                 return originalValue;
    
            

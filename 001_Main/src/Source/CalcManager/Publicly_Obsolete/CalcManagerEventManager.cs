@@ -71,6 +71,11 @@ namespace Infragistics.Win.UltraWinCalcManager
 					return this.AllEventsEnabled;
 
 				case CalcManagerEventGroups.ErrorEvents:
+					foreach (int eventIndex in this.FormulaErrorEventIndexes)
+					{
+						if (base.IsEnabled(eventIndex))
+							return true;
+					}
 					break;
 
 				default:
