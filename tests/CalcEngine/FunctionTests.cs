@@ -264,6 +264,7 @@ namespace Tests.CalcEngine
 		[InlineData(typeof(UltraCalcFunctionPmt), -150.0, 0, 10, 1000, 500)]
 		[InlineData(typeof(UltraCalcFunctionNPer), 10.0, 0, -100, 1000)]
 		[InlineData(typeof(UltraCalcFunctionFV), 2500.0, 0, 10, -200, -500)]
+		[InlineData(typeof(UltraCalcFunctionPV), 2500.0, 0, 10, -200, -500)]
 		[InlineData(typeof(UltraCalcFunctionSYD), 4090.90909090909, 30000, 7500, 10, 1)]
 		[InlineData(typeof(UltraCalcFunctionIPmt), "#NUM!", 0.1 / 12, 37, 36, 8000)]
 		[InlineData(typeof(UltraCalcFunctionSLN), "#DIV/0!", 30000, 7500, 0)]

@@ -125,6 +125,8 @@ namespace Infragistics.Win.CalcEngine
 			if (option != 0)
 				val *= (1 + val2);
 
+			if (val2 == 0)
+				return new UltraCalcValue(((val * num + FV) * -1));
 
 			return new UltraCalcValue(((val * (1 - Math.Pow(1 + val2, -num)) / val2 + FV / Math.Pow(1 + val2, num)) * -1));
 		}
