@@ -80,6 +80,9 @@ namespace Tests.Wizard
 				TypeObjectives(grid, new string[] { "Cost", "30", "Performance", "20", "EnvironmentalImpact", "25", "InfrastructureImpact", "25" });
 				Assert.Equal("Performance must be at least 25%.", Error(PriorityCell(grid, "Performance")));
 				Assert.False(wizard.NextEnabled);
+				TypeObjectives(grid, new string[] { "Cost", "" });
+				Assert.Equal(DBNull.Value, PriorityCell(grid, "Cost").Value);
+				Assert.False(wizard.NextEnabled);
 
 				TypeObjectives(grid, new string[] { "Performance", "40", "Cost", "10",
 					"AquaticLife", "30", "DrinkingWater", "20", "AirQuality", "10", "Vegetation", "10", "Soil", "10", "TerrestrialFauna", "10",

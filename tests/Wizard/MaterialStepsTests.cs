@@ -169,6 +169,10 @@ namespace Tests.Wizard
 
 				TypeInto(grid, MaterialRow(grid, "CostPerTonne").Cells["Abrasives"], "15");
 				Assert.True(NextButton(wizard).Enabled);
+				Edit(grid, MaterialRow(grid, "CostPerTonne").Cells["Abrasives"], string.Empty);
+				Assert.False(NextButton(wizard).Enabled);
+				TypeInto(grid, MaterialRow(grid, "CostPerTonne").Cells["Abrasives"], "15");
+				Assert.True(NextButton(wizard).Enabled);
 
 				// Phase data builds the melting potentials; back on Materials the NaCl price is corrected.
 				ClickNext(wizard);
@@ -464,6 +468,16 @@ namespace Tests.Wizard
 		/// </summary>
 		private static void TypeInto(UltraGrid grid, UltraGridCell cell, string text)
 		{
+			Edit(grid, cell, text);
+			grid.PerformAction(UltraGridAction.NextCell);
+			Application.DoEvents();
+		}
+
+		/// <summary>
+		/// Clicks the cell and types <paramref name="text"/> in its editor, staying in it.
+		/// </summary>
+		private static void Edit(UltraGrid grid, UltraGridCell cell, string text)
+		{
 			DataGridView view = View(grid);
 			foreach (DataGridViewRow shown in view.Rows)
 			{
@@ -477,7 +491,6 @@ namespace Tests.Wizard
 			}
 			grid.PerformAction(UltraGridAction.EnterEditMode);
 			view.EditingControl.Text = text;
-			grid.PerformAction(UltraGridAction.NextCell);
 			Application.DoEvents();
 		}
 

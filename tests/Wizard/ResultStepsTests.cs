@@ -72,6 +72,23 @@ namespace Tests.Wizard
 		}
 
 		[Fact]
+		public void PhaseDataKeepsAUserMaterialWhoseNameHasAnUnderscore()
+		{
+			DialogDriver driver = new DialogDriver();
+			driver.CandidateName = "Brine_X";
+			MaterialSelectionWizard wizard = WalkToPhaseData(driver, 0.0, false);
+			try
+			{
+				Assert.Equal(25.0 / 20 - 1, wizard.GetMPForMaterialAtTemperature("Brine_X", 0), 9);
+				Assert.True(wizard.NextEnabled);
+			}
+			finally
+			{
+				Stop(wizard, driver);
+			}
+		}
+
+		[Fact]
 		public void SummaryScoresEachMaterialWaitsForTheUserMaterialsScoresAndRecommendsTheBest()
 		{
 			DialogDriver driver = new DialogDriver();
@@ -187,7 +204,7 @@ namespace Tests.Wizard
 		/// <summary>
 		/// Shows the wizard and walks it to the phase data step: agency, temperature (°F, or °C when
 		/// <paramref name="celsius"/>), priorities 25 each, one environmental and one infrastructure
-		/// condition, all materials with a user material "Brine X" whose EC the driver gives as 20.
+		/// condition, all materials with the driver's user material ("Brine X") whose EC the driver gives as 20.
 		/// </summary>
 		private static MaterialSelectionWizard WalkToPhaseData(DialogDriver driver, double temperature, bool celsius)
 		{
@@ -224,9 +241,9 @@ namespace Tests.Wizard
 
 			Control materialsStep = wizard.GetStep("StepMaterials");
 			UltraGrid materials = Grid(wizard, "StepMaterials", "_materialGrid");
-			driver.CandidateName = "Brine X";
+			string candidate = driver.CandidateName;
 			ClickTool(materialsStep, "InsertCandidateMaterial");
-			string[] keys = { "NaCl", "CaCl2", "MgCl2", "CMA", "KA", "Abrasives", "Brine X" };
+			string[] keys = { "NaCl", "CaCl2", "MgCl2", "CMA", "KA", "Abrasives", candidate };
 			string[] matrix = { "Solid", "Solid", "Liquid", "Solid", "Liquid", "Solid", "Liquid" };
 			string[] purity = { "95", "90", "30", "90", "50", "100", "25" };
 			string[] cost = { "50", "200", "100", "1000", "600", "10", "85" };
@@ -243,9 +260,9 @@ namespace Tests.Wizard
 				if (i < keys.Length - 1)
 					Row(materials, "Info", "CostPerTonne").Cells[keys[i]].Value = cost[i];
 			}
-			Assert.True(materials.DisplayLayout.Bands[0].Columns.Exists("Brine X"), "inserted");
-			Row(materials, "Info", "SaturatedConcentration").Cells["Brine X"].Value = "30";
-			TypeIn(materials, Row(materials, "Info", "CostPerTonne"), "Brine X", "85");
+			Assert.True(materials.DisplayLayout.Bands[0].Columns.Exists(candidate), "inserted");
+			Row(materials, "Info", "SaturatedConcentration").Cells[candidate].Value = "30";
+			TypeIn(materials, Row(materials, "Info", "CostPerTonne"), candidate, "85");
 			Click(wizard, "_next");
 			Assert.True(wizard.GetStep("StepPhaseData").Visible);
 			return wizard;
@@ -431,7 +448,7 @@ namespace Tests.Wizard
 			public ArrayList Seen = new ArrayList();
 			public ArrayList Messages = new ArrayList();
 			public Queue SaveNames = new Queue();
-			public string CandidateName;
+			public string CandidateName = "Brine X";
 			public FileStream LockedFile;
 			public int PreviewPages;
 			public int PrintedPages;

@@ -1474,8 +1474,8 @@ namespace TordaRia.Obvotra.Steps
                 // remove all chars that are prompt chars
                 value = value.Replace(_ultraNumericEditor.PromptChar.ToString(), string.Empty);
 
-                // extra check for a decimal char but nothing behind it
-                if (value.Length == 1 && value.StartsWith("."))
+                // extra check for nothing left, or a decimal char but nothing behind it
+                if (value.Length == 0 || (value.Length == 1 && value.StartsWith(".")))
                 {
                     return false;
                 }

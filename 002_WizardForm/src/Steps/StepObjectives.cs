@@ -556,7 +556,12 @@ namespace TordaRia.Obvotra.Steps
 			if( _row == null )
 				return double.NaN;
 
-			return (double)_row.Cells[this._objectivesDataset.Objectives.PriorityColumn.ColumnName].Value / 100; 
+			object _o = _row.Cells[this._objectivesDataset.Objectives.PriorityColumn.ColumnName].Value;
+
+			if( _o == null || _o == DBNull.Value )
+				return 0;
+
+			return (double)_o / 100; 
 		}
 
 		public double GetOperationalObjectiveAsPercent( OperationalObjective o )

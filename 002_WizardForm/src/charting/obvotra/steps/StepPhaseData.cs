@@ -656,7 +656,7 @@ namespace TordaRia.Obvotra.Steps {
 				colEC.Header.Caption = "EC(%)";
 				colEC.MaxWidth = 60;
 				colEC.MinWidth = 50;
-				colEC.RowLayoutColumnInfo.LabelPosition = LabelPosition.LabelOnly;
+				colEC.RowLayoutColumnInfo.LabelPosition = LabelPosition.Left;
 				colEC.RowLayoutColumnInfo.OriginX = startX;
 				colEC.RowLayoutColumnInfo.OriginY = 4;
 				colEC.RowLayoutColumnInfo.PreferredCellSize = new System.Drawing.Size (51, 0);

@@ -262,7 +262,7 @@ namespace TordaRia.Obvotra.Data
 				if( !basePhaseDataColumnNames.Contains( dc.ColumnName ) )
 				{
 					colName = dc.ColumnName;
-					pos = dc.ColumnName.IndexOf( UNDERSCORE );
+					pos = dc.ColumnName.LastIndexOf( UNDERSCORE );
 
 					if( pos != -1 )
 					{
@@ -333,7 +333,7 @@ namespace TordaRia.Obvotra.Data
 				if( !basePhaseDataColumnNames.Contains( dc.ColumnName ) )
 				{
 					colName = dc.ColumnName;
-					suffix = dc.ColumnName.IndexOf( UNDERSCORE );
+					suffix = dc.ColumnName.LastIndexOf( UNDERSCORE );
 
 					if( suffix != -1 )
 					{
