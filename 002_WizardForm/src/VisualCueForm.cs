@@ -158,6 +158,7 @@ namespace TordaRia.Obvotra
 			this.Opacity -= 0.1;
 			if (this.Opacity <= 0)
 			{
+				this.timer.Enabled = false;
 				this.Close();
 			}
 		}

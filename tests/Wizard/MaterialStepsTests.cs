@@ -108,7 +108,7 @@ namespace Tests.Wizard
 
 				// Aquatic life, two ticked: NaCl 4 and 2, KA 2 and 4.
 				UltraGridRow aquatic = FindGroup(grid, "AquaticLife");
-				Assert.Equal("2.00", GroupSummary(aquatic, "Count"));
+				Assert.Equal("2", GroupSummary(aquatic, "Count"));
 				Assert.Equal("6.00", GroupSummary(aquatic, "NaClTotal"));
 				Assert.Equal("3.00", GroupSummary(aquatic, "NaClAve"));
 				Assert.Equal("3.00", GroupSummary(aquatic, "KAAve"));
@@ -121,7 +121,7 @@ namespace Tests.Wizard
 				// Unticking: aquatic life keeps one condition (NaCl 4), metal infrastructure none (back to 5).
 				SetExists(grid, "SmallLakeNutrientRich", false);
 				SetExists(grid, "SteelBridges", false);
-				Assert.Equal("1.00", GroupSummary(FindGroup(grid, "AquaticLife"), "Count"));
+				Assert.Equal("1", GroupSummary(FindGroup(grid, "AquaticLife"), "Count"));
 				Assert.Equal(0, GroupSummary(FindGroup(grid, "MetalInfrastructure"), "NaClAve"));
 				Assert.Equal(19.2, wizard.GetEnvironmentalScoreForMaterial(Material.NaCl), 6);
 				Assert.Equal(6.8, wizard.GetInfrastructureScoreForMaterial(Material.NaCl), 6);

@@ -915,6 +915,7 @@ namespace TordaRia.Obvotra.Steps
                         } while (isDuplicate);
                         if (prompter.DialogResult != DialogResult.OK)
                         {
+                            prompter.Dispose();
                             break;
                         }
 
@@ -926,6 +927,7 @@ namespace TordaRia.Obvotra.Steps
 
                         // add the column to the grid
                         AddNewCandidateMaterial(prompter.CandidateMaterialName);
+                        prompter.Dispose();
 
                         break;
                     }
@@ -942,6 +944,7 @@ namespace TordaRia.Obvotra.Steps
                                 DeleteCandidateMaterial(o.ToString());
                             }
                         }
+                        deleteDialog.Dispose();
 
                         break;
                     }

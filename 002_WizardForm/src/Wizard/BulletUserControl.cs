@@ -60,7 +60,7 @@ namespace TordaRia.Wizard
                     g.DrawString(drawString, this.Font, brush,
                         drawPoint, sf);
                 }
-
+                sf.Dispose();
             }
 
 

@@ -336,7 +336,7 @@ namespace TordaRia.Wizard
 
 			this._sidePanel.Visible = step.PageLayout == PageLayout.ExteriorPage;
 			this._wizardTop.Visible = step.PageLayout == PageLayout.InteriorPage;
-			this._topLine.Visible = this._wizardTop.Visible;
+			this._topLine.Visible = step.PageLayout == PageLayout.InteriorPage;
 
 			InteriorStepBase interiorStep = step as InteriorStepBase;
 			if (interiorStep != null)

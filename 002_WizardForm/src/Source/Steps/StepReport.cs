@@ -359,9 +359,9 @@ namespace TordaRia.Obvotra.Steps
 			_richTextBox.LoadFile( templateFile, RichTextBoxStreamType.RichText );
 			templateFile.Close();
 
-			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_NAME_PLACEHOLDER, Wizard.AgencyName );
-			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_STREET_PLACEHOLDER, Wizard.Street );
-			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_CITY_PLACEHOLDER, Wizard.City );
+			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_NAME_PLACEHOLDER, EscapeRtf( Wizard.AgencyName ) );
+			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_STREET_PLACEHOLDER, EscapeRtf( Wizard.Street ) );
+			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_CITY_PLACEHOLDER, EscapeRtf( Wizard.City ) );
 			if ( Wizard.StateProvince == null || Wizard.StateProvince.Length == 0 )
 			{
 				_richTextBox.Rtf = _richTextBox.Rtf.Replace( COMMA_PLACEHOLDER, string.Empty );
@@ -370,12 +370,12 @@ namespace TordaRia.Obvotra.Steps
 			{
 				_richTextBox.Rtf = _richTextBox.Rtf.Replace( COMMA_PLACEHOLDER, COMMA.ToString() );
 			}
-			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_STATE_PLACEHOLDER, Wizard.StateProvince );
+			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_STATE_PLACEHOLDER, EscapeRtf( Wizard.StateProvince ) );
 
-			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_ZIP_PLACEHOLDER, Wizard.ZipPostalCode );
-			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_COUNTRY_PLACEHOLDER, Wizard.Country );
-			_richTextBox.Rtf = _richTextBox.Rtf.Replace( MAINTENANCE_AREA_PLACEHOLDER, Wizard.AgencyMaintenanceArea );
-			_richTextBox.Rtf = _richTextBox.Rtf.Replace( COMPLETED_BY_PLACEHOLDER, Wizard.AgencyAssesorName );
+			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_ZIP_PLACEHOLDER, EscapeRtf( Wizard.ZipPostalCode ) );
+			_richTextBox.Rtf = _richTextBox.Rtf.Replace( AGENCY_COUNTRY_PLACEHOLDER, EscapeRtf( Wizard.Country ) );
+			_richTextBox.Rtf = _richTextBox.Rtf.Replace( MAINTENANCE_AREA_PLACEHOLDER, EscapeRtf( Wizard.AgencyMaintenanceArea ) );
+			_richTextBox.Rtf = _richTextBox.Rtf.Replace( COMPLETED_BY_PLACEHOLDER, EscapeRtf( Wizard.AgencyAssesorName ) );
 			_richTextBox.Rtf = _richTextBox.Rtf.Replace( DATE_PLACEHOLDER, Wizard.AssessmentDate.ToLongDateString() );
 			_richTextBox.Rtf = _richTextBox.Rtf.Replace( EVALUATION_TEMPERATURE_PLACEHOLDER, Wizard.Temperature.ToString() );
 			_richTextBox.Rtf = _richTextBox.Rtf.Replace( TEMPERATURE_SCALE_PLACEHOLDER, Wizard.TempScale.ToString() );
@@ -464,7 +464,7 @@ namespace TordaRia.Obvotra.Steps
 			foreach ( object o in materialList )
 			{
 				string material = o.ToString();
-				_richTextBox.Rtf = _richTextBox.Rtf.Replace( CANDIDATE_MATERIAL_HEADER_PLACEHOLDER, material + ( i < count ? TAB + CANDIDATE_MATERIAL_HEADER_PLACEHOLDER : string.Empty ) );
+				_richTextBox.Rtf = _richTextBox.Rtf.Replace( CANDIDATE_MATERIAL_HEADER_PLACEHOLDER, EscapeRtf( material ) + ( i < count ? TAB + CANDIDATE_MATERIAL_HEADER_PLACEHOLDER : string.Empty ) );
 				_richTextBox.Rtf = _richTextBox.Rtf.Replace( CANDIDATE_MATERIAL_MATRIX_PLACEHOLDER, Wizard.GetMatrixValueForMaterial( material ) + ( i < count ? TAB + CANDIDATE_MATERIAL_MATRIX_PLACEHOLDER : string.Empty ) );
 				_richTextBox.Rtf = _richTextBox.Rtf.Replace( CANDIDATE_MATERIAL_PURITY_PLACEHOLDER, Wizard.GetPurityConcentrationForMaterial( material ).ToString( NUMERIC_FORMAT_STRING ) + ( i < count ? TAB + CANDIDATE_MATERIAL_PURITY_PLACEHOLDER : string.Empty ) );
 				_richTextBox.Rtf = _richTextBox.Rtf.Replace( CANDIDATE_MATERIAL_ECONOMIC_PLACEHOLDER, Wizard.GetEconomicScoreForMaterial( material ).ToString( NUMERIC_FORMAT_STRING ) + ( i < count ? TAB + CANDIDATE_MATERIAL_ECONOMIC_PLACEHOLDER : string.Empty ) );
@@ -473,6 +473,15 @@ namespace TordaRia.Obvotra.Steps
 				_richTextBox.Rtf = _richTextBox.Rtf.Replace( CANDIDATE_MATERIAL_TOTAL_PLACEHOLDER, Wizard.GetFormattedFinalProductScoreForMaterial( material, NUMERIC_FORMAT_STRING ) + ( i < count ? TAB + CANDIDATE_MATERIAL_TOTAL_PLACEHOLDER : string.Empty ) );
 				++i;
 			}
+		}
+		// Text typed by the user, made plain text in RTF: backslashes and braces are escaped.
+		private static string EscapeRtf( string text )
+		{
+			if ( text == null )
+			{
+				return null;
+			}
+			return text.Replace( "\\", "\\\\" ).Replace( "{", "\\{" ).Replace( "}", "\\}" );
 		}
 		private void RemoveCandidateMaterialPlaceholders()
 		{
@@ -514,11 +523,13 @@ namespace TordaRia.Obvotra.Steps
 						MessageBox.Show( this, "An error has occurred while printing", "Print Error",
 							MessageBoxButtons.OK, MessageBoxIcon.Error );
 					}
+					printDialog.Dispose();
 					break;
 				case "PageSetup":
 					PageSetupDialog setupDialog = new PageSetupDialog();
 					setupDialog.Document = _printDocument;
 					setupDialog.ShowDialog();
+					setupDialog.Dispose();
 					break;
 				case "PrintPreview":
 					_ultraPrintPreviewDialog.Document = _printDocument;
@@ -538,6 +549,7 @@ namespace TordaRia.Obvotra.Steps
 						DialogResult result = saveDialog.ShowDialog();
 						if ( result == DialogResult.Cancel )
 						{
+							saveDialog.Dispose();
 							return;
 						}
 
@@ -565,6 +577,7 @@ namespace TordaRia.Obvotra.Steps
 						}
 						break;
 					}
+					saveDialog.Dispose();
 					break;
 				default:
 					break;

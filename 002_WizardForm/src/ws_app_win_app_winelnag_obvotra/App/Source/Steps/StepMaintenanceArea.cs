@@ -811,7 +811,7 @@ namespace TordaRia.Obvotra.Steps
             }
             else if (summarySettings.Key.IndexOf(SUMMARY_SELECTED_COUNT_KEY) != -1)
             {
-                return rowsSelected.ToString(NUMERIC_DISPLAY_FORMAT);
+                return rowsSelected.ToString();
             }
             else
             {
