@@ -210,7 +210,7 @@ namespace Infragistics.Win.CalcEngine
 
 			foreach (char c in text)
 			{
-				if (c == '\\' || c == '/' || c == '(' || c == ')' || c == '[' || c == ']' || (isScopeValue && (c == ',' || c == '=')))
+				if (c == '\\' || c == '/' || c == '(' || c == ')' || c == '[' || c == ']' || c == '"' || (isScopeValue && (c == ',' || c == '=')))
 					sb.Append('\\');
 
 				sb.Append(c);

@@ -236,7 +236,11 @@ namespace Infragistics.Win.CalcEngine
 			switch (this.tokenId)
 			{
 				case UCparserConstants.NUMBER:
-					this.tokens.Add(new UltraCalcFormulaToken(new UltraCalcValue(double.Parse(this.tokenText, NumberStyles.Float, CultureInfo.InvariantCulture))));
+					double number;
+					if (!double.TryParse(this.tokenText, NumberStyles.Float, CultureInfo.InvariantCulture, out number))
+						throw this.SyntaxError(GrammaticaSR.GetString("ParseException_InvalidToken", this.tokenText), this.tokenPosition);
+
+					this.tokens.Add(new UltraCalcFormulaToken(new UltraCalcValue(number)));
 					this.NextToken();
 					break;
 

@@ -48,7 +48,7 @@ namespace Infragistics.Win.CalcEngine
 			int pos = -1;
 			string valueToSearchFor = numberStack.Pop().ToString(CultureInfo.InvariantCulture);
 			if ( valueToSearchFor.Length == 0 )
-				pos = 1;
+				pos = start;
 			else
 				pos = textToSearch.IndexOf(valueToSearchFor, start);
 

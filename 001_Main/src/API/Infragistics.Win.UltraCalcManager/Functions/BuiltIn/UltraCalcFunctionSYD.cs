@@ -18,11 +18,11 @@ namespace Infragistics.Win.CalcEngine
         /// <returns>Calculated value.</returns>
         protected override UltraCalcValue Evaluate(UltraCalcNumberStack numberStack, int argumentCount)
         {
-            int period = numberStack.Pop().ToInt32(CultureInfo.InvariantCulture);
-            if(period <= 0)
+            double period;
+            if(!numberStack.Pop().ToDouble(out period) || period <= 0)
                 return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
-            int life = numberStack.Pop().ToInt32(CultureInfo.InvariantCulture);
-            if (life <= 0)
+            double life;
+            if (!numberStack.Pop().ToDouble(out life) || life <= 0 || period > life)
                 return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
             double salvage, cost;
             if (!numberStack.Pop().ToDouble(out salvage) ||
