@@ -182,7 +182,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		[ DesignerSerializationVisibility( DesignerSerializationVisibility.Hidden ) ]
 		public UltraCalcValue FormulaResult
 		{
-			get { return this.CalcReferenceProxy.Value; }
+			get { return null == this.CalcReferenceProxy ? null : this.calcReferenceProxy.Value; }
 		}
 
 		#endregion FormulaResult

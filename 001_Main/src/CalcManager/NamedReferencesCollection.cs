@@ -339,7 +339,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		//
 		int System.Collections.IList.Add( object namedReference )
 		{
-			return this.Add( (NamedReference)namedReference );
+			return this.Add( (NamedReference)namedReference ) - 1;
 		}
 
 		#endregion Add

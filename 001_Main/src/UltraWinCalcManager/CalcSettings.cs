@@ -536,7 +536,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		/// </summary>
 		/// <returns>True if any of the settings differs from its default value.</returns>
 		public bool ShouldSerialize( )
-		{ return null != this.Alias || null != this.ErrorValue || null != this.PropertyName || null != this.Formula || ! ( this.ErrorIconAlignment == CalcErrorIconAlignment.Default ); }
+		{ return null != this.Alias || null != this.ErrorValue || null != this.PropertyName || null != this.Formula || null != this.TreatAsType || ! ( this.ErrorIconAlignment == CalcErrorIconAlignment.Default ); }
 		#endregion
 
 		#region Reset

@@ -98,11 +98,12 @@ namespace Infragistics.Win.UltraWinCalcManager
 			{
 			get 
 				{
-				return Cell.Displayed;
+				return this.isRecalcVisibleSet ? base.RecalcVisible : Cell.Displayed;
 				}
 			set 
 				{
 				base.RecalcVisible = value;
+				this.isRecalcVisibleSet = true;
 				}
 			}
 		/// <summary>
@@ -419,6 +420,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		private		DataGridViewColumn	column;
 		internal	int					verifiedValueDirtyCounter	= -1;
 		internal	int					verifiedRecalcVisibleVersion		= -1;
+		private		bool				isRecalcVisibleSet;
 		private		UltraCalcValue		baseValue;
 		#endregion internal properties etc
 

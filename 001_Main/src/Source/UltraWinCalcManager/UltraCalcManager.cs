@@ -1079,6 +1079,9 @@ namespace Infragistics.Win.UltraWinCalcManager
 		{
 			if (errorIcon != null)
 				errorIcon.Dispose( );
+
+			if (DEFAULT_ErrorIcon != null)
+				DEFAULT_ErrorIcon.Dispose( );
 		}
 
 
@@ -1163,7 +1166,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 				}
 				else
 				{
-					long maxTickWait = this.asynchronousCalcInterval + 1000 * UltraCalcManager.DEFAULT_TicksPerMilli;
+					long maxTickWait = ( this.asynchronousCalcInterval + 1000L ) * UltraCalcManager.DEFAULT_TicksPerMilli;
 					if ( DateTime.Now.Ticks - this.lastTickTime > maxTickWait )
 					{
 						// something went wrong with the timer, so stop and restart it.
@@ -1960,7 +1963,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 			if ( participant == null )
 				throw new ArgumentNullException( "participant" );
 
-			if ( ! this.calcParticipants.ContainsValue( participant ) )
+			if ( ! this.CalcParticipants.ContainsValue( participant ) )
 				throw new ArgumentException( SR.GetString( "LE_Exception_14" ), SR.GetString( "LE_Exception_11" ) );
 
 			foreach ( string name in this.calcParticipants.Keys )

@@ -367,9 +367,9 @@ namespace Infragistics.Win.UltraWinCalcManager
 				// Use TypeConverter to test to see if can convert and to do the conversion.
 				//
 					TypeConverter converter = propertyDescriptor.Converter;
-					if ( converter.CanConvertTo( propertyDescriptor.PropertyType ) )
+					if ( converter.CanConvertFrom( valueToAssign.GetType( ) ) )
 					{
-						propValue = converter.ConvertTo( valueToAssign, propertyDescriptor.PropertyType );
+						propValue = converter.ConvertFrom( valueToAssign );
 				
 						if ( ! Object.Equals( valueToAssign, propValue ) )
 						{

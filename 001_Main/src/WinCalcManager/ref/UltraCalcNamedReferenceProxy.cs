@@ -63,7 +63,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 				{
 					UltraCalcErrorValue errVal = value.Value as UltraCalcErrorValue;
                
-					if ( errVal != null)
+					if ( errVal != null && null != this.namedReference.ParentCollection )
 					{
 						// Use the overload that takes a display icon so that the manager
 						// is not queried for it.
