@@ -119,11 +119,9 @@ namespace Infragistics.Win.UltraWinCalcManager
 		internal IUltraCalcReference GetCellReference( DataGridViewColumn column,  int rowIndex )
 		{
 			ColumnReference cref = GetColumnReference( column );
-			if ( null == cref )
-				return new UltraCalcReferenceError( column.Name, "Invalid reference." );
 
 			DataGridView grid = column.DataGridView;
-			if ( rowIndex < 0 || rowIndex >= grid.Rows.Count )
+			if ( null == cref || rowIndex < 0 || rowIndex >= grid.Rows.Count )
 				return new UltraCalcReferenceError( column.Name, "Invalid reference." );
 
 			DataGridViewCell cell = grid.Rows[rowIndex].Cells[column.Name] ;
