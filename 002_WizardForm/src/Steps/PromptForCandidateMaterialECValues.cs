@@ -12,8 +12,6 @@ using Infragistics.Win.UltraWinEditors;
 using Infragistics.Win.Printing;
 using Infragistics.Win.UltraWinToolbars;
 using Infragistics.Win.UltraWinSchedule;
-using TordaRia.Obvotra.Properties;
-using TordaRia.Wizard.Validation;
 using TordaRia.Wizard;
 using TordaRia.Obvotra.Data;
 

@@ -12,7 +12,6 @@ using Infragistics.Win.UltraWinCalcManager;
 using Infragistics.Win.CalcEngine;
 using TordaRia.Wizard;
 using TordaRia.Obvotra.Data;
-using TordaRia.Obvotra.Utility;
 
 
 namespace TordaRia.Obvotra.Steps

@@ -3,7 +3,6 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using TordaRia.Obvotra.Data;
-using TordaRia.Utilities;
 using TordaRia.Wizard;
 
 using Infragistics.Win.Misc;
