@@ -413,7 +413,7 @@ namespace TordaRia.Obvotra.Steps
 			double _sum = 0;
 
 			// Get the value of this cell
-			double _v = 0;
+			double _value = 0;
 
 			// Is this the bottom band?
 			bool _isBottom = e.Cell.Row.Band.Key.Equals( this._objectivesDataset.Objectives.TableName + this._objectivesDataset.OperationalObjectives.TableName );
@@ -431,35 +431,35 @@ namespace TordaRia.Obvotra.Steps
 			}
 
 			// Get total of all rows
-			foreach( DataRow _row2 in _rows )
+			foreach( DataRow _bandRow in _rows )
 			{
 				// Reset the error status
-				_row2.SetColumnError( _col, string.Empty );
+				_bandRow.SetColumnError( _col, string.Empty );
 			
-				object _v2 = _row2[e.Cell.Column.Key];
+				object _rowValue = _bandRow[e.Cell.Column.Key];
 			
-				_v = 0;
+				_value = 0;
 			
-				if( _v2 != DBNull.Value )
-					_v = (double)_v2;
+				if( _rowValue != DBNull.Value )
+					_value = (double)_rowValue;
 			
-				_sum += _v;
+				_sum += _value;
 			}
 
 			//	Get the new value of this cell
-			object _nv = e.NewValue;
+			object _newValue = e.NewValue;
 
 			double _newTotalAdder = 0;
 
-			if( _nv != DBNull.Value )
-				_newTotalAdder = (double)_nv;
+			if( _newValue != DBNull.Value )
+				_newTotalAdder = (double)_newValue;
 
-			_v = 0;
+			_value = 0;
 
 			if( e.Cell.Value != DBNull.Value )
-				_v = (double)e.Cell.Value;
+				_value = (double)e.Cell.Value;
 
-			double _newTotal = _sum - _v + _newTotalAdder;
+			double _newTotal = _sum - _value + _newTotalAdder;
 			
 			if( _newTotal > 100 )
 			{
@@ -467,27 +467,27 @@ namespace TordaRia.Obvotra.Steps
 
 				if( _newTotalAdder == 0 )
 				{
-					foreach( DataRow _row2 in _rows )
+					foreach( DataRow _bandRow in _rows )
 					{
 						// Get the value of the column for the row
-						object _v2 = _row2[e.Cell.Column.Key];
+						object _rowValue = _bandRow[e.Cell.Column.Key];
 
 						// Was there a value?
-						if( _v2 != DBNull.Value )
+						if( _rowValue != DBNull.Value )
 						{
 							// Set an error only on those cells that have a value
-							if( _row != _row2 || _newTotalAdder != 0 )
+							if( _row != _bandRow || _newTotalAdder != 0 )
 							{
-								_v = (double)_v2;
+								_value = (double)_rowValue;
 			
 								// Is there a value?
-								if( _v != 0 )
+								if( _value != 0 )
 								{
 									// Set the DataRow error
 									if( _objective.Length == 0 )
-										_row2.SetColumnError( _col, "This value makes the proirity grand total > 100" );
+										_bandRow.SetColumnError( _col, "This value makes the proirity grand total > 100" );
 									else
-										_row2.SetColumnError( _col, string.Format( "This value makes the {0} total proirity > 100", this.Wizard.ResourceString( _objective ) ) );
+										_bandRow.SetColumnError( _col, string.Format( "This value makes the {0} total proirity > 100", this.Wizard.ResourceString( _objective ) ) );
 
 									break;
 								}
@@ -556,12 +556,12 @@ namespace TordaRia.Obvotra.Steps
 			if( _row == null )
 				return double.NaN;
 
-			object _o = _row.Cells[this._objectivesDataset.Objectives.PriorityColumn.ColumnName].Value;
+			object _priority = _row.Cells[this._objectivesDataset.Objectives.PriorityColumn.ColumnName].Value;
 
-			if( _o == null || _o == DBNull.Value )
+			if( _priority == null || _priority == DBNull.Value )
 				return 0;
 
-			return (double)_o / 100; 
+			return (double)_priority / 100; 
 		}
 
 		public double GetOperationalObjectiveAsPercent( OperationalObjective o )
@@ -581,12 +581,12 @@ namespace TordaRia.Obvotra.Steps
 		
 		private double GetOperationalObjectiveFromRow( UltraGridRow row )
 		{
-			object _o = row.Cells[this._objectivesDataset.OperationalObjectives.PriorityColumn.ColumnName].Value;
+			object _priority = row.Cells[this._objectivesDataset.OperationalObjectives.PriorityColumn.ColumnName].Value;
 
-			if( _o == null || _o == DBNull.Value )
+			if( _priority == null || _priority == DBNull.Value )
 				return 0;
 
-			return (double)_o / 100; 
+			return (double)_priority / 100; 
 		}
 
 		private bool SetMinimumValueErrorStatus( Objective o )
@@ -601,9 +601,9 @@ namespace TordaRia.Obvotra.Steps
 			DataRow _dataRow = ((DataRowView)_row.ListObject).Row;
 
 			// Check the value of this row
-			double _v = this.GetObjectiveAsPercent( o );
+			double _percent = this.GetObjectiveAsPercent( o );
 
-			if( _v < DataManager.MinimumPriorityPercent( o ) )
+			if( _percent < DataManager.MinimumPriorityPercent( o ) )
 			{
 				_dataRow.SetColumnError( _columnName, this.Wizard.ResourceString( "MinimumPriority", this.Wizard.ResourceString( o.ToString() ), DataManager.MinimumPriorityPercent( o ) ) );
 				return false;
@@ -682,24 +682,24 @@ namespace TordaRia.Obvotra.Steps
 
 		private bool CanMoveNext()
 		{
-			Objective[] _os = (Objective[])Enum.GetValues( typeof( Objective ) );
+			Objective[] _objectives = (Objective[])Enum.GetValues( typeof( Objective ) );
 
-			foreach( Objective o in _os )
+			foreach( Objective o in _objectives )
 			{
 				if( this.SetMinimumValueErrorStatus( o ) == false )
 					return false;
 			}
 
-			bool _t1 = this.CalculateTopBandTotal() == 100;
-			if( _t1 == false )
+			bool _topBandTotalIs100 = this.CalculateTopBandTotal() == 100;
+			if( _topBandTotalIs100 == false )
 				return false;
 
-			bool _t2 = this.CalculateSubBandTotal( Objective.EnvironmentalImpact ) == 100;
-			if( _t2 == false )
+			bool _environmentalTotalIs100 = this.CalculateSubBandTotal( Objective.EnvironmentalImpact ) == 100;
+			if( _environmentalTotalIs100 == false )
 				return false;
 
-			bool _t3 = this.CalculateSubBandTotal( Objective.InfrastructureImpact ) == 100;
-			if( _t3 == false )
+			bool _infrastructureTotalIs100 = this.CalculateSubBandTotal( Objective.InfrastructureImpact ) == 100;
+			if( _infrastructureTotalIs100 == false )
 				return false;
 
 			return true;
