@@ -234,13 +234,13 @@ namespace TordaRia.Obvotra.Steps
 
 		private bool CanMoveNext()
 		{
-			foreach (object riskFactor in Wizard.GetUserDefinedMaterialList())
+			foreach (object material in Wizard.GetUserDefinedMaterialList())
 			{
-				UltraGridCell env = WeightedEnvironmentalSummaryRow.Cells[riskFactor.ToString()];
+				UltraGridCell env = WeightedEnvironmentalSummaryRow.Cells[material.ToString()];
 				if (env.Value == null || env.Value == DBNull.Value || env.Value.ToString().Length == 0)
 					return false;
 
-				UltraGridCell infra = WeightedInfrastructureSummaryRow.Cells[riskFactor.ToString()];
+				UltraGridCell infra = WeightedInfrastructureSummaryRow.Cells[material.ToString()];
 				if (infra.Value == null || infra.Value == DBNull.Value || infra.Value.ToString().Length == 0)
 					return false;
 			}

@@ -143,14 +143,14 @@ namespace TordaRia.Obvotra.Steps
 		private void CreateWeightedEnvironmentScoreCandidateMaterialDropDowns()
 		{
 		    ValueList editModeValueList = new ValueList();
-			SortedList alphabetizeList = new SortedList();
+			SortedList sortedValues = new SortedList();
 			foreach ( object o in Wizard.GetEnviromentalWeightedScoreValues())
 			{
 				double val = double.Parse(o.ToString());
-				if ( ! alphabetizeList.ContainsKey(val))
-					alphabetizeList.Add(val, val);
+				if ( ! sortedValues.ContainsKey(val))
+					sortedValues.Add(val, val);
 			}
-		    foreach(object val in alphabetizeList.Values)
+		    foreach(object val in sortedValues.Values)
 			{
 				editModeValueList.ValueListItems.Add( val.ToString() );
 		    }
@@ -181,14 +181,14 @@ namespace TordaRia.Obvotra.Steps
 		private void CreateWeightedInfrastructureScoreCandidateMaterialDropDowns()
 		{
 		    ValueList editModeValueList = new ValueList();
-			SortedList alphabetizeList = new SortedList();
+			SortedList sortedValues = new SortedList();
 			foreach ( object o in Wizard.GetInfrastructureWeightedScoreValues())
 			{
 				double val = double.Parse(o.ToString());
-				if ( ! alphabetizeList.ContainsKey(val))
-					alphabetizeList.Add(val, val);
+				if ( ! sortedValues.ContainsKey(val))
+					sortedValues.Add(val, val);
 			}
-		    foreach(object val in alphabetizeList.Values)
+		    foreach(object val in sortedValues.Values)
 			{
 				editModeValueList.ValueListItems.Add( val.ToString() );
 		    }
@@ -244,19 +244,19 @@ namespace TordaRia.Obvotra.Steps
 					env = GetDoubleFromCell(ws_envRow, columnKey);
 					infstruc = GetDoubleFromCell(ws_infrastrucRow, columnKey);
 					
-					double temp;
+					double fahrenheitTemperature;
 					if ( TemperatureScale.Fahrenheit == Wizard.TempScale )
 					{
-						temp = Wizard.Temperature;
+						fahrenheitTemperature = Wizard.Temperature;
 					}
 					else
 					{
-						temp =  DataManager.FarenheitFromCelcius ( Wizard.Temperature );
+						fahrenheitTemperature =  DataManager.FarenheitFromCelcius ( Wizard.Temperature );
 					}
 					
 					if ( finalScoreRow.Table.Columns.Contains(columnKey) )
 					{
-						if ( double.IsNaN(econ) || Wizard.IsTooCold ( columnKey, temp ) )
+						if ( double.IsNaN(econ) || Wizard.IsTooCold ( columnKey, fahrenheitTemperature ) )
 						{
 							if ( ! columnKey.Equals( Material.Abrasives.ToString()))
 							{
