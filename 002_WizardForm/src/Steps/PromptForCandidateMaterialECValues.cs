@@ -134,7 +134,7 @@ namespace TordaRia.Obvotra.Steps
 			this._ok.Name = "_ok";
 			this._ok.TabIndex = 1;
 			this._ok.Text = "OK";
-			this._ok.Click += new System.EventHandler(this.HandleDeleteClick);
+			this._ok.Click += new System.EventHandler(this.HandleOKClick);
 			// 
 			// _cancel
 			// 
@@ -281,8 +281,8 @@ namespace TordaRia.Obvotra.Steps
 			col.CellAppearance.TextHAlign = Infragistics.Win.HAlign.Center;
 			col.Header.Caption = "Value (%)";
 
-			UltraGridColumn pColumn = _userECValuesGrid.DisplayLayout.Bands[0].Columns[0];
-			pColumn.CellActivation = Activation.Disabled;
+			UltraGridColumn materialColumn = _userECValuesGrid.DisplayLayout.Bands[0].Columns[0];
+			materialColumn.CellActivation = Activation.Disabled;
 
 			_ok.Enabled = AllValuesEntered;
 		}
@@ -294,7 +294,7 @@ namespace TordaRia.Obvotra.Steps
 			return _userECValuesGrid.DataSource as DataSet;
 		}
 
-		private void HandleDeleteClick(object sender, EventArgs e)
+		private void HandleOKClick(object sender, EventArgs e)
 		{
 			this.DialogResult = DialogResult.OK;
 			this.Close();
@@ -310,8 +310,8 @@ namespace TordaRia.Obvotra.Steps
 					object val = row.Cells[1].Value;
 					if(val == null || val == System.DBNull.Value) return false;
 					if(val.ToString().Length == 0) return false;
-					double val2 = Double.Parse(val.ToString());
-					if(val2 == 0) return false;
+					double percent = Double.Parse(val.ToString());
+					if(percent == 0) return false;
 				}
 				return true;
 			}
