@@ -245,21 +245,21 @@ namespace TordaRia.Wizard
 
             try
             {
-		        RECT rectPage;
-                RECT rectPageMargin;
-                rectPage = new RECT();											
+		        RECT rectMarginBounds;
+                RECT rectPageBounds;
+                rectMarginBounds = new RECT();											
 			
-                rectPage.left = (int)(e.MarginBounds.Left / 100f * this.twipsPerInchX);
-                rectPage.top = (int)(e.MarginBounds.Top / 100f * this.twipsPerInchY);
-                rectPage.right = (int)(e.MarginBounds.Right / 100f * this.twipsPerInchX);
-                rectPage.bottom = (int)(e.MarginBounds.Bottom / 100f * this.twipsPerInchY);
+                rectMarginBounds.left = (int)(e.MarginBounds.Left / 100f * this.twipsPerInchX);
+                rectMarginBounds.top = (int)(e.MarginBounds.Top / 100f * this.twipsPerInchY);
+                rectMarginBounds.right = (int)(e.MarginBounds.Right / 100f * this.twipsPerInchX);
+                rectMarginBounds.bottom = (int)(e.MarginBounds.Bottom / 100f * this.twipsPerInchY);
 
-                rectPageMargin = new RECT();
+                rectPageBounds = new RECT();
             
-                rectPageMargin.left = (int)(e.PageBounds.Left / 100f * this.twipsPerInchX);
-                rectPageMargin.top = (int)(e.PageBounds.Top / 100f * this.twipsPerInchY);
-                rectPageMargin.right = (int)(e.PageBounds.Right / 100f * this.twipsPerInchX);
-                rectPageMargin.bottom = (int)(e.PageBounds.Bottom / 100f * this.twipsPerInchY);
+                rectPageBounds.left = (int)(e.PageBounds.Left / 100f * this.twipsPerInchX);
+                rectPageBounds.top = (int)(e.PageBounds.Top / 100f * this.twipsPerInchY);
+                rectPageBounds.right = (int)(e.PageBounds.Right / 100f * this.twipsPerInchX);
+                rectPageBounds.bottom = (int)(e.PageBounds.Bottom / 100f * this.twipsPerInchY);
 
 			    IntPtr rtfhWnd;
 			    rtfhWnd = this.richTextBox.Handle;
@@ -274,8 +274,8 @@ namespace TordaRia.Wizard
                 fmtRange.hdc = hdc;
                 fmtRange.hdcTarget = hdc;
                 fmtRange.chrg = cr;
-                fmtRange.rc = rectPage;
-                fmtRange.rcPage = rectPageMargin;
+                fmtRange.rc = rectMarginBounds;
+                fmtRange.rcPage = rectPageBounds;
 
 			    int intRes;
 			    intRes = SendMessage(hWndRichTextBox, EM_FORMATRANGE, 0, ref fmtRange);
