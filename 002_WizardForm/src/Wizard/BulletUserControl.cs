@@ -47,7 +47,7 @@ namespace TordaRia.Wizard
                 SizeF stringSize = g.MeasureString(Text, Font);
                 g.DrawString(this.Text, this.Font, brush,
                     drawPoint, sf);
-                string drawString; ;
+                string drawString;
                 foreach (string item in this.items)
                 {
                     // Create string to draw.
