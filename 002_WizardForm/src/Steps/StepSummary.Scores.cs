@@ -62,13 +62,13 @@ namespace TordaRia.Obvotra.Steps
 		//This method is used to: Return the formatted final product score value for the material passed in.
 		public string GetFormattedFinalProductScoreForMaterial(string materialName, string formatString)
 		{
-			double v = GetFinalProductScoreForMaterial(materialName);
-			if (v == double.MinValue)
+			double score = GetFinalProductScoreForMaterial(materialName);
+			if (score == double.MinValue)
 			{
 				return StepMaterials.TOO_COLD;
 			}
 			
-			return v.ToString(formatString);
+			return score.ToString(formatString);
 		}
 
 		//This method is used to: Return the environmnetal score for the material passed in.
