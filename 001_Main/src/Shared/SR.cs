@@ -18,8 +18,7 @@ namespace Infragistics.Shared
 
 		private SR()
 		{
-			string prefix = "Infragistics.Win.UltraWinCalcManager.strings" + ";" + "Infragistics.Win.UltraWinCalcManager.UltraCalcEngine.strings.CalcManager";	// DO NOT LOCALIZE
-			string[] prefixes = prefix.Split(';');
+			string[] prefixes = AssemblyRef.BaseResourceName.Split(';');
 			int count = 0;
 
 			
