@@ -15,9 +15,7 @@ namespace PerCederberg.Grammatica.Parser.Resources
 
 		private SR() 
 		{
-			string sResources = "Infragistics.Win.UltraWinCalcManager.UltraCalcEngine.Compiler.Grammatica";
-				
-			resources = new ResourceManager( sResources, GetType().Assembly );
+			resources = new ResourceManager( AssemblyRef.GrammaticaResourceName, GetType().Assembly );
 		}
 
 		internal static StringResourceCallback ResourceCustomizer
