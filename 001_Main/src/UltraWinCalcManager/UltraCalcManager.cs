@@ -1189,8 +1189,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 
 		private Infragistics.Win.CalcEngine.FormulaCalculationErrorEventArgs BuildFormulaCalculationErrorArgs( Infragistics.Win.CalcEngine.IUltraCalcReference reference, object errorValue, Infragistics.Win.CalcEngine.UltraCalcErrorValue errorInfo, System.Drawing.Icon errorIcon )
 		{
-			Infragistics.Win.CalcEngine.FormulaCalculationErrorEventArgs fcea = new Infragistics.Win.CalcEngine.FormulaCalculationErrorEventArgs( reference.Context, errorInfo.Message, errorValue, errorInfo, errorIcon );
-			return fcea;
+			return new Infragistics.Win.CalcEngine.FormulaCalculationErrorEventArgs( reference.Context, errorInfo.Message, errorValue, errorInfo, errorIcon );
 		}
 
 		internal static bool IsValidReferenceName( string referenceName )
