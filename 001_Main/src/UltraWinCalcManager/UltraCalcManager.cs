@@ -2349,7 +2349,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 			bool namedRefIsUncategorized, 
 				searchingUnassignedCategory, 
 				searchingAllCategories, 
-				refCategoryEqualsSize;
+				refCategoryMatches;
 
 			CalcEngine.ReferenceNode namedReferenceNode;
 
@@ -2358,10 +2358,10 @@ namespace Infragistics.Win.UltraWinCalcManager
 				namedRefIsUncategorized = (namedReference.Category == null || namedReference.Category.Trim().Length == 0);
 				searchingUnassignedCategory = (category == NamedReferencesUnassignedCategoryName);
 				searchingAllCategories = (category == NamedReferencesAllCategoryName);
-				refCategoryEqualsSize = ((namedRefIsUncategorized == false) && (String.Compare(category, namedReference.Category, true) == 0));
+				refCategoryMatches = ((namedRefIsUncategorized == false) && (String.Compare(category, namedReference.Category, true) == 0));
 	
 				
-				if (searchingAllCategories || refCategoryEqualsSize ||
+				if (searchingAllCategories || refCategoryMatches ||
 					(searchingUnassignedCategory && (namedRefIsUncategorized == true)))
 				{
 					namedReferenceNode = new CalcEngine.ReferenceNode(namedReference.CalcReferenceProxy, null, true, null, Infragistics.Win.CalcEngine.ReferenceNodeType.NamedReference);
