@@ -584,15 +584,15 @@ namespace TordaRia.Obvotra.Steps {
 			ArrayList columnsForRemoval = new ArrayList();
 			
 			Material[] materialValues = (Material[]) Enum.GetValues (typeof (Material));
-			StringCollection boundColumnNames = new StringCollection();
+			StringCollection headerColumnNames = new StringCollection();
 
 			foreach (Material mat in materialValues) {
-				boundColumnNames.Add (mat.ToString());
+				headerColumnNames.Add (mat.ToString());
 			}
-			boundColumnNames.Add (TEMPERATURE_HEADER_COLUMN_NAME); 
+			headerColumnNames.Add (TEMPERATURE_HEADER_COLUMN_NAME); 
 
 			foreach (UltraGridColumn col in this.TopBand.Columns) {
-				if (!col.IsBound && !boundColumnNames.Contains (col.Key)) {
+				if (!col.IsBound && !headerColumnNames.Contains (col.Key)) {
 					if (userMaterials == null || !userMaterials.Contains (col.Key)) {
 						columnsForRemoval.Add (col);
 					}
@@ -715,10 +715,10 @@ namespace TordaRia.Obvotra.Steps {
 
 		void SetECValues() {
 			foreach (DataRow dr in this._userECValuesDataSet.Tables[USER_VALUES_TABLE_NAME].Rows) {
-				string value = dr.ItemArray [dr.Table.Columns [MATERIAL_COLUMN_NAME].Ordinal].ToString();
-				string ecColumnName =  value + DataManager.PHASE_DATA_EC_EXTENSION;
-				string mpColumnName = value + DataManager.PHASE_DATA_MP_EXTENSION;
-				string bcColumnName = value + DataManager.PHASE_DATA_BC_EXTENSION;
+				string materialName = dr.ItemArray [dr.Table.Columns [MATERIAL_COLUMN_NAME].Ordinal].ToString();
+				string ecColumnName =  materialName + DataManager.PHASE_DATA_EC_EXTENSION;
+				string mpColumnName = materialName + DataManager.PHASE_DATA_MP_EXTENSION;
+				string bcColumnName = materialName + DataManager.PHASE_DATA_BC_EXTENSION;
 				UltraGridColumn col = TopBand.Columns [ecColumnName]; 
 
 				object o = dr.ItemArray [dr.Table.Columns[VALUE_COLUMN_NAME].Ordinal];
@@ -748,7 +748,7 @@ namespace TordaRia.Obvotra.Steps {
 						mpCell.Value = DBNull.Value;
 					}
 				}
-				OnCandiateMaterialMPCalculated (new CandiateMaterialMPCalculatedEventArgs (value));
+				OnCandiateMaterialMPCalculated (new CandiateMaterialMPCalculatedEventArgs (materialName));
 			}
 		}
 
@@ -819,9 +819,9 @@ namespace TordaRia.Obvotra.Steps {
 
 
 		private void HandleGridMouseDown (object sender, System.Windows.Forms.MouseEventArgs e) {
-			UIElement contextMenuIsFor = _phaseDataGrid.DisplayLayout.UIElement.ElementFromPoint (new System.Drawing.Point (e.X, e.Y));
-			if (contextMenuIsFor != null) {
-				HeaderUIElement headerUIElement = (HeaderUIElement) contextMenuIsFor.GetAncestor (typeof(HeaderUIElement));
+			UIElement clickedElement = _phaseDataGrid.DisplayLayout.UIElement.ElementFromPoint (new System.Drawing.Point (e.X, e.Y));
+			if (clickedElement != null) {
+				HeaderUIElement headerUIElement = (HeaderUIElement) clickedElement.GetAncestor (typeof(HeaderUIElement));
 				this._clickedColumnHeader = headerUIElement == null ? null : headerUIElement.SelectableItem as Infragistics.Win.UltraWinGrid.ColumnHeader;
 				if (this._clickedColumnHeader != null) {
 					if (this._clickedColumnHeader.Caption.IndexOf (BC_CAPTION_BASE) != -1 || IsUserDefinedMaterialColumn (_clickedColumnHeader.Caption)) {
@@ -969,9 +969,9 @@ namespace TordaRia.Obvotra.Steps {
 
 		void ShowOnlyMaterialsForAssesment() {
 			Material[] mats = this.Wizard.GetMaterialsForAssesment();
-			ArrayList ncvcn = GetNonMaterialVisbleColumnNames();
+			ArrayList visibleColumnNames = GetNonMaterialVisbleColumnNames();
 			this.Wizard.SetAllTopBandColumnVisibility (this._phaseDataGrid, true);
-			foreach (Object o in ncvcn) {
+			foreach (Object o in visibleColumnNames) {
 				TopBand.Columns[o.ToString()].Hidden = false;
 				if (this.TopBand.Columns.Exists (o.ToString() + DataManager.PHASE_DATA_BC_EXTENSION)) {
 					TopBand.Columns[o.ToString() + DataManager.PHASE_DATA_BC_EXTENSION].Hidden = false;
@@ -1009,18 +1009,18 @@ namespace TordaRia.Obvotra.Steps {
 
 		
 		bool CanMoveNext() {
-			double temp;
+			double temperatureInFarenheit;
 			if ((int) Wizard.TempScale != (int) TemperatureScale.Celsius) {
-				temp = Wizard.Temperature;
+				temperatureInFarenheit = Wizard.Temperature;
 			}
 			else {
-				temp = DataManager.FarenheitFromCelcius (Wizard.Temperature);
+				temperatureInFarenheit = DataManager.FarenheitFromCelcius (Wizard.Temperature);
 			}
 			foreach (Object o in this.Wizard.GetUserDefinedMaterialList()) {
-				if (GetValueInMPCell (o.ToString(), temp) == DBNull.Value) {
+				if (GetValueInMPCell (o.ToString(), temperatureInFarenheit) == DBNull.Value) {
 					return false;
 				}
-				double mp = GetMPForMaterialAtTemperature (o.ToString(), temp); 
+				double mp = GetMPForMaterialAtTemperature (o.ToString(), temperatureInFarenheit); 
 				if (Double.IsNaN (mp)) {
 					return false;
 				}
