@@ -576,7 +576,7 @@ namespace TordaRia.Obvotra.Steps {
 		#endregion
 
 		private void HandleLoad(object sender, System.EventArgs e) {
-			this._phaseDataGrid.DrawFilter = (Infragistics.Win.IUIElementDrawFilter) new ColumnGroupsDrawFilter();
+			this._phaseDataGrid.DrawFilter = new ColumnGroupsDrawFilter();
 		}
 
 
@@ -667,7 +667,7 @@ namespace TordaRia.Obvotra.Steps {
 				colEC.TabStop = false;
 
 				colMP.CellActivation = Activation.NoEdit;
-				colMP.Format = "N2"; ;
+				colMP.Format = "N2";
 				colMP.Header.Caption = "MP";
 				colMP.MaxWidth = 60;
 				colMP.MinWidth = 50;
@@ -1010,7 +1010,7 @@ namespace TordaRia.Obvotra.Steps {
 		
 		bool CanMoveNext() {
 			double temperatureInFarenheit;
-			if ((int) Wizard.TempScale != (int) TemperatureScale.Celsius) {
+			if (Wizard.TempScale != TemperatureScale.Celsius) {
 				temperatureInFarenheit = Wizard.Temperature;
 			}
 			else {
