@@ -764,25 +764,25 @@ namespace TordaRia.Obvotra.Steps
         private void PopulateTemperatureDropDowns()
         {
             // populate scale
-            Infragistics.Win.ValueListItem temp = this._scaleComboEditor.Items.Add(TemperatureScale.Fahrenheit,
+            Infragistics.Win.ValueListItem defaultItem = this._scaleComboEditor.Items.Add(TemperatureScale.Fahrenheit,
                 Wizard.ResourceString(TemperatureScale.Fahrenheit.ToString()));
             this._scaleComboEditor.Items.Add(TemperatureScale.Celsius,
                 Wizard.ResourceString(TemperatureScale.Celsius.ToString()));
-            _scaleComboEditor.SelectedItem = temp;
+            _scaleComboEditor.SelectedItem = defaultItem;
 
             // populate based on
             this._basedOnComboEditor.Items.Add(TemperatureBasedOn.Air,
                 Wizard.ResourceString(TemperatureBasedOn.Air.ToString()));
-            temp = this._basedOnComboEditor.Items.Add(TemperatureBasedOn.Pavement,
+            defaultItem = this._basedOnComboEditor.Items.Add(TemperatureBasedOn.Pavement,
                 Wizard.ResourceString(TemperatureBasedOn.Pavement.ToString()));
-            _basedOnComboEditor.SelectedItem = temp;
+            _basedOnComboEditor.SelectedItem = defaultItem;
 
             // populate percentile
             this._percentileComboEditor.Items.Add(TemperaturePercentile._75,
                 TemperaturePercentile._75.ToString().Replace(UNDERSCORE, string.Empty));
             this._percentileComboEditor.Items.Add(TemperaturePercentile._80,
                 TemperaturePercentile._80.ToString().Replace(UNDERSCORE, string.Empty));
-            temp = this._percentileComboEditor.Items.Add(TemperaturePercentile._85,
+            defaultItem = this._percentileComboEditor.Items.Add(TemperaturePercentile._85,
                 TemperaturePercentile._85.ToString().Replace(UNDERSCORE, string.Empty));
             this._percentileComboEditor.Items.Add(TemperaturePercentile._90,
                 TemperaturePercentile._90.ToString().Replace(UNDERSCORE, string.Empty));
@@ -790,7 +790,7 @@ namespace TordaRia.Obvotra.Steps
                 TemperaturePercentile._95.ToString().Replace(UNDERSCORE, string.Empty));
             this._percentileComboEditor.Items.Add(TemperaturePercentile._99,
                 TemperaturePercentile._99.ToString().Replace(UNDERSCORE, string.Empty));
-            this._percentileComboEditor.SelectedItem = temp;
+            this._percentileComboEditor.SelectedItem = defaultItem;
 
             _dropdownsPopulated = true; // this method is only called once
         }
@@ -814,11 +814,11 @@ namespace TordaRia.Obvotra.Steps
         /// <returns>True, if a user can move onto the next step. False otherwise.</returns>
         private bool CanMoveNext()
         {
-            bool temp1 = !(this._temperatureEditor.Value == null);
-            bool temp2 = !(this._scaleComboEditor.Value == null);
-            bool temp3 = !(this._percentileComboEditor.Value == null);
-            bool temp4 = !(this._basedOnComboEditor.Value == null);
-            if (temp1 && temp2 && temp3 && temp4)
+            bool hasTemperature = !(this._temperatureEditor.Value == null);
+            bool hasScale = !(this._scaleComboEditor.Value == null);
+            bool hasPercentile = !(this._percentileComboEditor.Value == null);
+            bool hasBasedOn = !(this._basedOnComboEditor.Value == null);
+            if (hasTemperature && hasScale && hasPercentile && hasBasedOn)
                 return true;
             return false;
         }
