@@ -781,7 +781,7 @@ namespace TordaRia.Obvotra.Steps
 
 				if( !summarySettings.SourceColumn.Hidden )
 				{
-					_enviromentalWeightedScoreValues[summarySettings.SourceColumn.Key] = weightedScore.ToString("N2");
+					_enviromentalWeightedScoreValues[summarySettings.SourceColumn.Key] = weightedScore.ToString(NUMERIC_DISPLAY_FORMAT);
 				}
 
                 // now for the weighted Infrastructure score
@@ -792,7 +792,7 @@ namespace TordaRia.Obvotra.Steps
 
 				if( !summarySettings.SourceColumn.Hidden )
 				{
-					_infrastructureWeightedScoreValues[summarySettings.SourceColumn.Key] = weightedScore.ToString("N2");
+					_infrastructureWeightedScoreValues[summarySettings.SourceColumn.Key] = weightedScore.ToString(NUMERIC_DISPLAY_FORMAT);
 				}
             }
 
