@@ -34,9 +34,9 @@ namespace TordaRia.Obvotra.Data
                 string[] materials = new string[] { "NaCl", "CaCl2", "MgCl2", "KA", "CMA" };
                 foreach (string material in materials)
                 {
-                    this.Columns.Add(material + "_BC", typeof(double));
-                    this.Columns.Add(material + "_EC", typeof(double));
-                    this.Columns.Add(material + "_MP", typeof(double));
+                    this.Columns.Add(material + DataManager.PHASE_DATA_BC_EXTENSION, typeof(double));
+                    this.Columns.Add(material + DataManager.PHASE_DATA_EC_EXTENSION, typeof(double));
+                    this.Columns.Add(material + DataManager.PHASE_DATA_MP_EXTENSION, typeof(double));
                 }
             }
 
