@@ -171,7 +171,7 @@ namespace TordaRia.Obvotra.Steps
             Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool2 = new Infragistics.Win.UltraWinToolbars.ButtonTool("DeleteCandidateMaterial");
             Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool3 = new Infragistics.Win.UltraWinToolbars.ButtonTool("InsertCandidateMaterial");
             Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool4 = new Infragistics.Win.UltraWinToolbars.ButtonTool("DeleteCandidateMaterial");
-            Infragistics.Win.UltraWinToolbars.PopupMenuTool poputMenuTool1 = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("ContextMenu");
+            Infragistics.Win.UltraWinToolbars.PopupMenuTool popupMenuTool1 = new Infragistics.Win.UltraWinToolbars.PopupMenuTool("ContextMenu");
             Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool6 = new Infragistics.Win.UltraWinToolbars.ButtonTool("DeleteMaterial");
             Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool7 = new Infragistics.Win.UltraWinToolbars.ButtonTool("DeleteCandidateMaterial");
             Infragistics.Win.UltraWinToolbars.ButtonTool buttonTool8 = new Infragistics.Win.UltraWinToolbars.ButtonTool("InsertCandidateMaterial");
@@ -264,9 +264,9 @@ namespace TordaRia.Obvotra.Steps
             buttonTool4.SharedProps.DisplayStyle = Infragistics.Win.UltraWinToolbars.ToolDisplayStyle.ImageAndText;
             buttonTool4.SharedProps.Enabled = false;
             buttonTool4.SharedProps.Shortcut = System.Windows.Forms.Shortcut.CtrlD;
-            poputMenuTool1.SharedProps.Caption = "ContextMenu";
+            popupMenuTool1.SharedProps.Caption = "ContextMenu";
             buttonTool7.InstanceProps.IsFirstInGroup = true;
-            poputMenuTool1.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
+            popupMenuTool1.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
             buttonTool6,
             buttonTool7,
             buttonTool8});
@@ -274,7 +274,7 @@ namespace TordaRia.Obvotra.Steps
             this._ultraToolbarsManager.Tools.AddRange(new Infragistics.Win.UltraWinToolbars.ToolBase[] {
             buttonTool3,
             buttonTool4,
-            poputMenuTool1,
+            popupMenuTool1,
             buttonTool5});
             this._ultraToolbarsManager.ToolClick += new Infragistics.Win.UltraWinToolbars.ToolClickEventHandler(this.HandleToolClick);
             this._ultraToolbarsManager.BeforeToolDropdown += new Infragistics.Win.UltraWinToolbars.BeforeToolDropdownEventHandler(this.HandleBeforeToolDropdown);
