@@ -802,7 +802,7 @@ namespace TordaRia.Obvotra.Steps
             }
 
             // prepare for the group of user selected columns
-            UltraGridGroup nUserDefinedGroup = TopBand.Groups.Add(USER_DEFINED_GROUP_NAME,
+            TopBand.Groups.Add(USER_DEFINED_GROUP_NAME,
                 "User defined");
         }
 
