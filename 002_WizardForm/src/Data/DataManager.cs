@@ -326,18 +326,18 @@ namespace TordaRia.Obvotra.Data
 			ArrayList columnsToRemove = new ArrayList();
 
 			string colName;
-			int suffix;
+			int pos;
 
 			foreach( DataColumn dc in ds.PhaseData.Columns )
 			{
 				if( !basePhaseDataColumnNames.Contains( dc.ColumnName ) )
 				{
 					colName = dc.ColumnName;
-					suffix = dc.ColumnName.LastIndexOf( UNDERSCORE );
+					pos = dc.ColumnName.LastIndexOf( UNDERSCORE );
 
-					if( suffix != -1 )
+					if( pos != -1 )
 					{
-						colName = colName.Substring( 0, suffix );
+						colName = colName.Substring( 0, pos );
 					}
 
 					if( !userMaterialNames.Contains( colName ) )
