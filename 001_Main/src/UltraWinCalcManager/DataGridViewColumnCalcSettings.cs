@@ -59,7 +59,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		/// Returns or sets the formula associated with this cell's value.
 		/// </summary>
 		[
-		Editor("Infragistics.Win.UltraWinCalcManager.FormulaBuilder.FormulaUITypeEditor, Pelvalio.Win.UltraWinCalcManager.v7.2.FormulaBuilder, Version=7.2.20072.61, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof(UITypeEditor)),
+		Editor("Infragistics.Win.UltraWinCalcManager.FormulaBuilder.FormulaUITypeEditor, " + AssemblyRef.FormulaBuilder, typeof(UITypeEditor)),
 		DefaultValue(DataGridViewColumnCalcSettings.DEFAULT_formula),
 		MergablePropertyAttribute(false),
 		LocalizedCategory("LC_Behavior"),

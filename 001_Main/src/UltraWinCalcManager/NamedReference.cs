@@ -113,7 +113,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		[ LocalizedDescription( "LD_NamedReference_P_Formula" ) ]
 		[ LocalizedCategory( "LC_Behavior" ) ]
 		[ DefaultValue( DEFAULT_formula ) ]
-		[ Editor( "Infragistics.Win.UltraWinCalcManager.FormulaBuilder.FormulaUITypeEditor, Pelvalio.Win.UltraWinCalcManager.v7.2.FormulaBuilder, Version=7.2.20072.61, Culture=neutral, PublicKeyToken=7dd5c3163f2cd0cb", typeof( UITypeEditor ) )]
+		[ Editor( "Infragistics.Win.UltraWinCalcManager.FormulaBuilder.FormulaUITypeEditor, " + AssemblyRef.FormulaBuilder, typeof( UITypeEditor ) )]
 		[MergableProperty( false )]
 		public string Formula
 		{
