@@ -209,7 +209,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 					}
 				
 				bool isError;
-				object cellValue				= CalcManager.DataGridViewReferenceManager.GetValueFormCalcValue(value, Column.InheritedStyle.FormatProvider, out isError, Column);
+				object cellValue				= CalcManager.DataGridViewReferenceManager.GetValueFromCalcValue(value, Column.InheritedStyle.FormatProvider, out isError, Column);
 				
 				bool wasInCellValueSet = this.GridReference.inCellValueSet;
 				this.GridReference.inCellValueSet = true;

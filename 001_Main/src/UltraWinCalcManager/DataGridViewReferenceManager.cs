@@ -186,7 +186,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 			return new UltraCalcValue( val );
 		}
 
-		internal object GetValueFormCalcValue( UltraCalcValue ultraCalcValue, IFormatProvider formatProvider, out bool isErrorValue, DataGridViewColumn column )
+		internal object GetValueFromCalcValue( UltraCalcValue ultraCalcValue, IFormatProvider formatProvider, out bool isErrorValue, DataGridViewColumn column )
 		{
 			isErrorValue = false;
 			if ( ultraCalcValue.IsError )
