@@ -74,9 +74,9 @@ namespace Infragistics.Win.UltraWinCalcManager
 
 			if ( null != gridReferencesHashtable )
 			{
-				GridReference refer = gridReferencesHashtable[grid] as GridReference;
-				if ( null != refer )
-					refer.Dispose();
+				GridReference gridReference = gridReferencesHashtable[grid] as GridReference;
+				if ( null != gridReference )
+					gridReference.Dispose();
 			}
 		}
 
