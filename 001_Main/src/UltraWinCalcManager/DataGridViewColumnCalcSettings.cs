@@ -331,7 +331,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 					settings.Formula
 				};
 
-				instanceDescriptor = new InstanceDescriptor( constructorInfo, (System.Collections.ICollection)arguments, true );
+				instanceDescriptor = new InstanceDescriptor( constructorInfo, arguments, true );
 
 				if ( instanceDescriptor != null )
 					return instanceDescriptor;

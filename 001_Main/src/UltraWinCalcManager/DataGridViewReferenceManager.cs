@@ -32,7 +32,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		{
 			get
 			{
-				return calcManager as IUltraCalcManager;
+				return calcManager;
 			}
 		}
 

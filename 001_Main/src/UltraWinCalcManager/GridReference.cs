@@ -433,7 +433,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 					// contents of the calcManager.References collection.
 					this.iUltraCalcManager.AddReference( columnReference );
 
-					DataGridViewColumnCalcSettings calcSetting = calcManager.GetColumnCalcSettingsHelper(column, false) as DataGridViewColumnCalcSettings;
+					DataGridViewColumnCalcSettings calcSetting = calcManager.GetColumnCalcSettingsHelper(column, false);
 					if ( null != calcSetting && calcSetting.HasFormula )
 					{
 						// Setting the formula will trigger IUtraCalcManager.GenerateReferenceList() to be called.

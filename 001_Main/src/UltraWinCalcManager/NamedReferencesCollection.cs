@@ -201,7 +201,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 
 			// While the manager initialises, the proxy is deferred and EndInit adds it.
 			if ( ! ( (UltraCalcManager)this.calcManager ).initializing )
-				this.calcManager.AddReference(namedReference.CalcReferenceProxy as Infragistics.Win.CalcEngine.IUltraCalcReference);
+				this.calcManager.AddReference(namedReference.CalcReferenceProxy);
 		}
 
 		#endregion Insert
@@ -229,7 +229,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 			{
 				namedReference.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
-                this.calcManager.RemoveReference(namedReference.CalcReferenceProxy as Infragistics.Win.CalcEngine.IUltraCalcReference);
+                this.calcManager.RemoveReference(namedReference.CalcReferenceProxy);
 
 				this.InternalRemove( namedReference );
 				this.NotifyPropChange( PropertyIds.Removed );
@@ -262,7 +262,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 			{
 				namedReference.SubObjectPropChanged -= this.SubObjectPropChangeHandler;
 
-                this.calcManager.RemoveReference(namedReference.CalcReferenceProxy as Infragistics.Win.CalcEngine.IUltraCalcReference);
+                this.calcManager.RemoveReference(namedReference.CalcReferenceProxy);
 			}
 
 			this.InternalClear();
