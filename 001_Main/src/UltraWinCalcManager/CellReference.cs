@@ -188,7 +188,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 				verifiedValueDirtyCounter	= ColumnReference.valueDirtyCounter;
 
 				formulaCalculationErrorDisplayText	= null;
-				formulaCalculatiorErrorStoreValue	= null;
+				formulaCalculationErrorValue	= null;
 					
 				if (value != null && value.IsError)
 					{
@@ -200,7 +200,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 
                     if (formResult != null)
                     {
-                        this.formulaCalculatiorErrorStoreValue = formResult.ErrorValue;
+                        this.formulaCalculationErrorValue = formResult.ErrorValue;
                         this.formulaCalculationErrorDisplayText = formResult.ErrorDisplayText;
 
                         if ("" == this.formulaCalculationErrorDisplayText)
@@ -269,34 +269,33 @@ namespace Infragistics.Win.UltraWinCalcManager
 															: (columnRef != null 
 																? columnRef.ParsedReference
 																: null);
-			RefTuple				m		= relativeReference != null ? relativeReference.LastTuple : null;
+			RefTuple				lastTuple	= relativeReference != null ? relativeReference.LastTuple : null;
 			try
 				{
-				if ((m != null) && (columnRef != null))
+				if ((lastTuple != null) && (columnRef != null))
 					{
-					ColumnReference			cr		= columnRef as ColumnReference;
-					DataGridView			dgv		= cr.Grid;
+					DataGridView			dgv		= columnRef.Grid;
 					if (dgv				!= Cell.DataGridView)
 						{
 						// If the cell and column references are from different grids, 
 						// return null.
 						return null;
 						}
-					if ((RefTuple.RefScope.All == m.Scope)		||
-						(m.Scope			== RefTuple.RefScope.Any))
+					if ((RefTuple.RefScope.All == lastTuple.Scope)		||
+						(lastTuple.Scope			== RefTuple.RefScope.Any))
 						{
 						if (relativeReference != null && relativeReference.IsRelative == true)
 							{
-							bool			isFirstTuple			= false;
-							foreach (RefTuple mm in relativeReference)
+							bool			firstTupleSeen			= false;
+							foreach (RefTuple tuple in relativeReference)
 								{
-								if (mm.Type != RefTuple.RefType.Cell)
+								if (tuple.Type != RefTuple.RefType.Cell)
 									{
 									break;
 									}
-								if (!isFirstTuple)
+								if (!firstTupleSeen)
 									{
-									isFirstTuple		= true;
+									firstTupleSeen		= true;
 									}
 								else
 									{
@@ -307,7 +306,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 							}
 						}
 					IUltraCalcReference	resolvedReference	= 
-						ResolveReferenceHelperHelper(m, cr, referenceType);
+						ResolveReferenceHelperHelper(lastTuple, columnRef, referenceType);
 					if (resolvedReference	is UltraCalcReferenceError)
 						{
 						return new UltraCalcReferenceError(relativeReference.ToString(),((UltraCalcReferenceError)resolvedReference).Message);
@@ -345,7 +344,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 				}
 			ColumnReference			columnReference		= (ColumnReference)reference;
 			DataGridViewColumn		column				= columnReference.Column;
-			IUltraCalcReference		rr					= null;
+			IUltraCalcReference		resolvedReference	= null;
 			RefTuple.RefScope		scope				= (resolveReferenceType == ResolveReferenceType.Default && 
 															   referenceIsMarked != false)
 															? RefTuple.RefScope.All 
@@ -353,24 +352,24 @@ namespace Infragistics.Win.UltraWinCalcManager
 			switch (scope)
 				{
 				case RefTuple.RefScope.Any:
-					rr = GridReference.GetColumnReference(Grid.Columns[referenceTuple.Name]).GetCellReference(Cell.RowIndex);
+					resolvedReference = GridReference.GetColumnReference(Grid.Columns[referenceTuple.Name]).GetCellReference(Cell.RowIndex);
 					break;
 				case RefTuple.RefScope.All:
-					rr = GridReference.GetColumnReference(Grid.Columns[referenceTuple.Name]);
+					resolvedReference = GridReference.GetColumnReference(Grid.Columns[referenceTuple.Name]);
 					break;
 				case RefTuple.RefScope.RelativeIndex:
 					// we do not need to worry about resolving to a column or another row.
 					// we know this is a CellReference
-					rr = calcManager.DataGridViewReferenceManager.GetCellReference(column, Cell.RowIndex + referenceTuple.ScopeIndex);
+					resolvedReference = calcManager.DataGridViewReferenceManager.GetCellReference(column, Cell.RowIndex + referenceTuple.ScopeIndex);
 					break;
 				case RefTuple.RefScope.Index:
-					rr = calcManager.DataGridViewReferenceManager.GetCellReference(column, referenceTuple.ScopeIndex);
+					resolvedReference = calcManager.DataGridViewReferenceManager.GetCellReference(column, referenceTuple.ScopeIndex);
 					break;
 				case RefTuple.RefScope.Identifier:
 					throw new NotImplementedException();
 				}
 			
-			return rr;
+			return resolvedReference;
 			}
 		#region internal properties etc
 
@@ -406,16 +405,14 @@ namespace Infragistics.Win.UltraWinCalcManager
 			{
 			get 
 				{
-				ColumnReference				columnReference		= ColumnReference;
-				GridReference				gridReference		= columnReference.GridReference;
-				return gridReference;
+				return ColumnReference.GridReference;
 				}
 			}
 
 		private		UltraCalcManager	calcManager;
 		protected	UltraCalcValue		formulaEvaluationResult;
 		internal	string				formulaCalculationErrorDisplayText;
-		internal	object				formulaCalculatiorErrorStoreValue;
+		internal	object				formulaCalculationErrorValue;
 		private		ColumnReference		columnReference;
 		private		DataGridViewColumn	column;
 		internal	int					verifiedValueDirtyCounter	= -1;
