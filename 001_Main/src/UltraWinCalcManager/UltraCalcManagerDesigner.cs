@@ -97,7 +97,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		#region OnComponentAdded
 		private void OnComponentAdded(object sender, ComponentEventArgs e)
 		{
-			if (e.Component is IUltraCalcParticipant @object)
+			if (e.Component is IUltraCalcParticipant calcParticipant)
 			{
 				// If the newly added component is one of our CalcParticipants, try to make
 				// sure the CalcReference has been created. When the root control's handle
@@ -107,9 +107,9 @@ namespace Infragistics.Win.UltraWinCalcManager
 
 				if ((calcManager.DesignerHost.RootComponent is Control) && ((Control)calcManager.DesignerHost.RootComponent).IsHandleCreated)
 					// Add delegate to BeginInvoke call queue.
-					((Control)calcManager.DesignerHost.RootComponent).BeginInvoke(new DelayRegisterCalcParticipantEventHandler(this.DelayRegisterCalcParticipant), new object[] { @object });
+					((Control)calcManager.DesignerHost.RootComponent).BeginInvoke(new DelayRegisterCalcParticipantEventHandler(this.DelayRegisterCalcParticipant), new object[] { calcParticipant });
 				else
-					@object.CalcManager = this.Component as IUltraCalcManager;
+					calcParticipant.CalcManager = this.Component as IUltraCalcManager;
 			}
 			else if (e.Component is UltraCalcUserDefinedLibraryBase userDefined)
 			{
@@ -129,8 +129,8 @@ namespace Infragistics.Win.UltraWinCalcManager
 		#region OnComponentRemoved
 		private void OnComponentRemoved(object sender, ComponentEventArgs e)
 		{
-			if (e.Component is IUltraCalcParticipant @object)
-				@object.CalcManager = null;
+			if (e.Component is IUltraCalcParticipant calcParticipant)
+				calcParticipant.CalcManager = null;
 		}
 		#endregion // OnComponentRemoved
 
