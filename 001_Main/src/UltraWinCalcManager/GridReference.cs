@@ -293,7 +293,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		}
 		#endregion // Public Properties	
 
-		#region Internal Properties laa
+		#region Internal Properties
 
 		internal Hashtable ColumnReferencesHashtable
 		{
@@ -319,7 +319,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 		{
 			get{ return this.calcManager; }
 		}
-		#endregion // Internal Properties laa
+		#endregion // Internal Properties
 
 		#region Miscellaneous
 
@@ -328,15 +328,15 @@ namespace Infragistics.Win.UltraWinCalcManager
 			// We need to set this to false so we can set to true when we return a reference from this grid.
 			returnedRefFromThisGrid = false;
 
-			IEnumerator rpe = newRef.GetEnumerator();
+			IEnumerator tupleEnumerator = newRef.GetEnumerator();
 			if ( newRef.IsFullyQualified )
 			{
 				// Get the first tuple, this should be the ref for the grid we are working for or more likely a differnet grid
 				// These tuples come from a different enumerator so dont move onto the next tuple just yet
-				if (! rpe.MoveNext() )
+				if (! tupleEnumerator.MoveNext() )
 					return new UltraCalcReferenceError( newRef.ToString(), SR.GetString("LER_Calc_InvalidReference", newRef.ToString() ) );
 
-				RefTuple refTuple = (RefTuple)rpe.Current;
+				RefTuple refTuple = (RefTuple)tupleEnumerator.Current;
 
 				// If the reference does not start with a tuple we have an unanchored request to process.
 				if ( refTuple.Type != RefTuple.RefType.Element )
@@ -358,17 +358,17 @@ namespace Infragistics.Win.UltraWinCalcManager
 						{
 							case RefTuple.RefScope.Index :
 								index = refTuple.ScopeIndex;
-								if ( !  rpe.MoveNext() )					
+								if ( !  tupleEnumerator.MoveNext() )					
 									return new UltraCalcReferenceError( newRef.ToString(), SR.GetString("LER_Calc_InvalidReference", newRef.ToString() ) );
 
-								containerTuple  = (RefTuple)rpe.Current;
+								containerTuple  = (RefTuple)tupleEnumerator.Current;
 								return this.FindItem( containerTuple.ToString(), index , false );
 
 							case RefTuple.RefScope.Name :
-								if ( ! rpe.MoveNext() )
+								if ( ! tupleEnumerator.MoveNext() )
 									return new UltraCalcReferenceError( newRef.ToString(), SR.GetString("LER_Calc_InvalidReference", newRef.ToString() ) );
 
-								containerTuple = (RefTuple)rpe.Current;
+								containerTuple = (RefTuple)tupleEnumerator.Current;
 								return this.FindItem(  containerTuple.ToString(), refTuple.ScopeID );
 
 							case RefTuple.RefScope.ID :
@@ -389,7 +389,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 			returnedRefFromThisGrid = true;
 
 			// Assume workgroup is wroking on and proceed down to the next level tuple type sheet
-			return this.RefLoop( this, rpe, forceDataRef );
+			return this.RefLoop( this, tupleEnumerator, forceDataRef );
 		}
 
 		/// <summary>
@@ -636,8 +636,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 			// Removing a grid reference means clearing all of its column reference too.
 			this.RemoveAllColumnReferences();
 
-			DataGridViewReferenceManager dgvRefrenceManager = this.CalcManager.DataGridViewReferenceManager;
-			dgvRefrenceManager.RemoveGridReference( this );
+			this.CalcManager.DataGridViewReferenceManager.RemoveGridReference( this );
 		}
 		#endregion
 	}
