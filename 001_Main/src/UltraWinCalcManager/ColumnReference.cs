@@ -27,21 +27,21 @@ namespace Infragistics.Win.UltraWinCalcManager
 		internal	CellReference	GetCellReference(	string		index)
 			{
 				string				errorText;
-				RefParser.NameValuePair[]	tuples		= 	RefParser.ParseNameValuePairs(index, out errorText);
+				RefParser.NameValuePair[]	nameValuePairs	= 	RefParser.ParseNameValuePairs(index, out errorText);
 				if (errorText			!= null)
 					{
 					return null;
 					}
-				foreach (RefParser.NameValuePair t in tuples)
+				foreach (RefParser.NameValuePair nameValuePair in nameValuePairs)
 					{
-					if (!Grid.Columns.Contains(t.Name))
+					if (!Grid.Columns.Contains(nameValuePair.Name))
 						{
 						return null;
 						}
 					}
 				foreach (DataGridViewRow		row		in Grid.Rows)
 					{
-					if (DataGridViewReferenceManager.DoesRowMatchCriteria(row, tuples))
+					if (DataGridViewReferenceManager.DoesRowMatchCriteria(row, nameValuePairs))
 						{
 						return GetCellReference(row.Cells[	Column.Name]);
 						}
