@@ -565,10 +565,9 @@ namespace Infragistics.Win.UltraWinCalcManager
 		/// <returns></returns>
 		public override string ToString()
 		{
-			string s_propertyName = propertyName == null ? string.Empty : propertyName; 
-			string s_formula = formula == null ? string.Empty : formula ;
-			string ret = string.Format( "PropertyName: [{0}] Formula: [{1}]", s_propertyName, s_formula );
-			return ret;
+			string propertyNameString = propertyName == null ? string.Empty : propertyName; 
+			string formulaString = formula == null ? string.Empty : formula ;
+			return string.Format( "PropertyName: [{0}] Formula: [{1}]", propertyNameString, formulaString );
 		}
 
 		#region IFormulaProvider Members

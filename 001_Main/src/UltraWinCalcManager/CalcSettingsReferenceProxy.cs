@@ -261,9 +261,7 @@ namespace Infragistics.Win.UltraWinCalcManager
             PropertyDescriptor propertyDescriptor = propCollection[ this.calcSettings.PropertyName ];
 
             // retrieve the value
-            object propValue = propertyDescriptor.GetValue( this.calcSettings.Control );
-
-			return propValue;
+            return propertyDescriptor.GetValue( this.calcSettings.Control );
         } 
 
         #endregion // GetPropertyValue

@@ -256,8 +256,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 										? string.Empty
 										:  this.formula;
 
-			string details = String.Format("Formula: [{0}]",formulaString);
-			return details;
+			return String.Format("Formula: [{0}]",formulaString);
 		}
 	
 
