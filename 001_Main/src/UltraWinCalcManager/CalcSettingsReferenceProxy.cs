@@ -490,7 +490,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 			// The ErrorIcon property lives on the CalcManager component.
 			//
 			if ( null != this.calcSettings && null != this.calcSettings.CalcManager &&
-				null != this.calcSettings.CalcManager && this.calcSettings.CalcManager is UltraCalcManager )
+				this.calcSettings.CalcManager is UltraCalcManager )
 			{
 				defaultIcon = ((UltraCalcManager)this.calcSettings.CalcManager).ErrorIcon;
 			}
@@ -500,7 +500,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 
 		#endregion // GetDefaultErrorIcon
 
-		#region VerifyPropertyName
+		#region VerifyPropertyExists
 
 		private bool VerifyPropertyExists()
         {
@@ -541,7 +541,7 @@ namespace Infragistics.Win.UltraWinCalcManager
 
         }        
 
-        #endregion // VerifyPropertyName
+        #endregion // VerifyPropertyExists
 
 		#region ConvertToTreatAsType
 
