@@ -74,14 +74,14 @@ namespace Infragistics.Win.UltraWinCalcManager
 					//
 					if ( null != this.calcSettings )
 					{
-						UltraCalcManager um = this.calcSettings.CalcManager as UltraCalcManager;
+						UltraCalcManager calcManager = this.calcSettings.CalcManager as UltraCalcManager;
 
-						if ( null != um )
+						if ( null != calcManager )
 						{
 							// raise the parseValue event
 							//
 							ParseValueEventArgs e = new ParseValueEventArgs( this.calcSettings.Control, propValue );
-							um.FireEvent(CalcManagerEventIds.ParseValue, e );
+							calcManager.FireEvent(CalcManagerEventIds.ParseValue, e );
 
 							// if the value was set, use it
 							//
@@ -323,15 +323,15 @@ namespace Infragistics.Win.UltraWinCalcManager
             PropertyDescriptorCollection propCollection = TypeDescriptor.GetProperties( this.calcSettings.control );
             PropertyDescriptor propertyDescriptor = propCollection[ this.calcSettings.PropertyName ];
 
-            UltraCalcManager um = this.calcSettings.CalcManager as UltraCalcManager;
-            if (null != um)
+            UltraCalcManager calcManager = this.calcSettings.CalcManager as UltraCalcManager;
+            if (null != calcManager)
             {
                 FormatValueEventArgs e = new FormatValueEventArgs(this.calcSettings.control ,
 																    valueToAssign ,
 																    propertyDescriptor.PropertyType ,
 																    newCalcValue);
 
-				um.FireEvent(CalcManagerEventIds.FormatValue, e);
+				calcManager.FireEvent(CalcManagerEventIds.FormatValue, e);
 
                 // store the value
                 //

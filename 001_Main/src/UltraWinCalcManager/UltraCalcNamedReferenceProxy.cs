@@ -82,10 +82,10 @@ namespace Infragistics.Win.UltraWinCalcManager
                     // raise the event 
                     if ( null != this.namedReference.ParentCollection )
                     {
-						UltraCalcManager um = this.namedReference.ParentCollection.CalcManager as UltraCalcManager;
-						if(null != um)
+						UltraCalcManager calcManager = this.namedReference.ParentCollection.CalcManager as UltraCalcManager;
+						if(null != calcManager)
 						{
-							um.RaiseNamedReferenceResultChanged(this.namedReference);
+							calcManager.RaiseNamedReferenceResultChanged(this.namedReference);
 						}
                     }
                 }
