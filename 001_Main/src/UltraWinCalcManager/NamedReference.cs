@@ -485,13 +485,13 @@ namespace Infragistics.Win.UltraWinCalcManager
 					ConstructorInfo ctor = type.GetConstructor(
 						new Type[] { typeof(string), typeof(string), typeof(string), typeof(object) } );
 
-					InstanceDescriptor id = new InstanceDescriptor( 
+					InstanceDescriptor instanceDescriptor = new InstanceDescriptor( 
 						ctor,
 						new object[] { namedReference.Key, namedReference.Formula, namedReference.Category, namedReference.Tag },
 						true);
 
-					if (id != null)
-						return id;
+					if (instanceDescriptor != null)
+						return instanceDescriptor;
 				}
 
 				return base.ConvertTo(context, culture, value, destinationType);
