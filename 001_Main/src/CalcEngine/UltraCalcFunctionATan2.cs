@@ -19,18 +19,18 @@ namespace Infragistics.Win.CalcEngine
             if (p1.IsError)
                 return new UltraCalcValue(p1.ToErrorValue());
 
-            double y;
             double x;
+            double y;
 
             //Check for numbers
-            if (!p1.ToDouble(out x) || !p2.ToDouble(out y))
+            if (!p1.ToDouble(out y) || !p2.ToDouble(out x))
                 return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.InvalidValueType));
 
             //Check
-            if (y == 0 && x==0)
+            if (x == 0 && y==0)
                 return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.DivideByZero));
 
-            return new UltraCalcValue(Math.Atan2(x,y));
+            return new UltraCalcValue(Math.Atan2(y,x));
         }
         
         public override string Name
