@@ -114,21 +114,21 @@ namespace Infragistics.Win.CalcEngine
 				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
 			}
 
-			double num, val, val2;
-			if (!numberStack.Pop().ToDouble(out val) ||
-				!numberStack.Pop().ToDouble(out num) ||
-				!numberStack.Pop().ToDouble(out val2))
+			double period, payment, rate;
+			if (!numberStack.Pop().ToDouble(out payment) ||
+				!numberStack.Pop().ToDouble(out period) ||
+				!numberStack.Pop().ToDouble(out rate))
 			{
 				return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
 			}
 
 			if (option != 0)
-				val *= (1 + val2);
+				payment *= (1 + rate);
 
-			if (val2 == 0)
-				return new UltraCalcValue(((val * num + FV) * -1));
+			if (rate == 0)
+				return new UltraCalcValue(((payment * period + FV) * -1));
 
-			return new UltraCalcValue(((val * (1 - Math.Pow(1 + val2, -num)) / val2 + FV / Math.Pow(1 + val2, num)) * -1));
+			return new UltraCalcValue(((payment * (1 - Math.Pow(1 + rate, -period)) / rate + FV / Math.Pow(1 + rate, period)) * -1));
 		}
 
 		/// <summary>
