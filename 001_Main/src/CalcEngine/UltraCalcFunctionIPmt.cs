@@ -38,22 +38,22 @@ namespace Infragistics.Win.CalcEngine
                     return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
             }
 
-            double fpmt, nper, pv, per;
-            if (!numberStack.Pop().ToDouble(out fpmt) ||
+            double pv, nper, per, rate;
+            if (!numberStack.Pop().ToDouble(out pv) ||
                 !numberStack.Pop().ToDouble(out nper) ||
-                !numberStack.Pop().ToDouble(out pv) ||
-                !numberStack.Pop().ToDouble(out per))
+                !numberStack.Pop().ToDouble(out per) ||
+                !numberStack.Pop().ToDouble(out rate))
             {
                 return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
             }
-            if(nper <= 0 || pv <= 0 || pv > nper)
+            if(nper <= 0 || per <= 0 || per > nper)
             {
                 return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
             }
 
             double dResult = 0.0;
             DueDate dd = (DueDate)(int)varDueEnd;
-            dResult = Microsoft.VisualBasic.Financial.IPmt(per, pv, nper, fpmt, varFutureValue, dd);
+            dResult = Microsoft.VisualBasic.Financial.IPmt(rate, per, nper, pv, varFutureValue, dd);
 
             #endregion
             double retVal = dResult;

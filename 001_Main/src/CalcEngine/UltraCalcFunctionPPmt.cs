@@ -39,21 +39,21 @@ namespace Infragistics.Win.CalcEngine
 
             }
 
-            double fpmt, nper, pv, per;
-            if (!numberStack.Pop().ToDouble(out fpmt) ||
+            double pv, nper, per, rate;
+            if (!numberStack.Pop().ToDouble(out pv) ||
                 !numberStack.Pop().ToDouble(out nper) ||
-                !numberStack.Pop().ToDouble(out pv) ||
-                !numberStack.Pop().ToDouble(out per))
+                !numberStack.Pop().ToDouble(out per) ||
+                !numberStack.Pop().ToDouble(out rate))
             {
                 return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
             }
-            if (nper <= 0 || pv <= 0 || pv > nper)
+            if (nper <= 0 || per <= 0 || per > nper)
             {
                 return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.Num));
             }
 
             DueDate dd = (DueDate)(int)varDueEnd;
-            result = Microsoft.VisualBasic.Financial.PPmt(per, pv, nper, fpmt, varFutureValue, dd);
+            result = Microsoft.VisualBasic.Financial.PPmt(rate, per, nper, pv, varFutureValue, dd);
 
             #endregion
             return new UltraCalcValue(result);
