@@ -22,7 +22,6 @@ namespace Infragistics.Win.CalcEngine
 
             #region check params and call VB method
 
-            double result = 0.0;
             double varDueEnd = 0.0;
             double varFutureValue = 0.0;
 
@@ -56,8 +55,7 @@ namespace Infragistics.Win.CalcEngine
             dResult = Microsoft.VisualBasic.Financial.IPmt(rate, per, nper, pv, varFutureValue, dd);
 
             #endregion
-            double retVal = dResult;
-            return new UltraCalcValue(retVal);
+            return new UltraCalcValue(dResult);
         }
 
 

@@ -30,9 +30,7 @@ namespace Infragistics.Win.CalcEngine
             if (divisor == 0)
                 return new UltraCalcValue(new UltraCalcErrorValue(UltraCalcErrorCode.DivideByZero));
 
-            double rt = number - divisor * System.Math.Floor(number / divisor);
-
-            return new UltraCalcValue(rt);
+            return new UltraCalcValue(number - divisor * System.Math.Floor(number / divisor));
         }
 
 

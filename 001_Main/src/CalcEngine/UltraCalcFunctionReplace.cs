@@ -36,8 +36,7 @@ namespace Infragistics.Win.CalcEngine
 			if ( quantity > stringValue.Length - start )
 				quantity = stringValue.Length - start;
 
-			string retVal = stringValue.Substring(0, start) + replaceValue + stringValue.Substring(start + quantity);
-			return new UltraCalcValue(retVal);
+			return new UltraCalcValue(stringValue.Substring(0, start) + replaceValue + stringValue.Substring(start + quantity));
 		}
 
 
