@@ -5,34 +5,34 @@ namespace Infragistics.Win.CalcEngine
         protected override UltraCalcValue Evaluate(UltraCalcNumberStack numberStack, int argumentCount)
         {
 
-            double result = 0;
-            double resultNumberStep =1;
+            double factor = 0;
+            double product =1;
 
             for (int counter = 0; (counter < argumentCount); counter++)
             {
-                UltraCalcValue args1 = numberStack.Pop();
-                if(args1.IsReference && args1.ToReference().IsEnumerable)
+                UltraCalcValue argument = numberStack.Pop();
+                if(argument.IsReference && argument.ToReference().IsEnumerable)
                 {
-                    IUltraCalcReferenceCollection references = args1.ToReference().References;
+                    IUltraCalcReferenceCollection references = argument.ToReference().References;
                     foreach (IUltraCalcReference item in references)
                     {
                         if (item.Value.IsError)
                             return new UltraCalcValue(item.Value.ToErrorValue());
 
-                        if (item.Value.ToDouble(out result))
-                            resultNumberStep *= result;
+                        if (item.Value.ToDouble(out factor))
+                            product *= factor;
                     }
                 }
                 else
                 {
-                    if (args1.IsError)
-                        return new UltraCalcValue(args1.ToErrorValue());
+                    if (argument.IsError)
+                        return new UltraCalcValue(argument.ToErrorValue());
 
-                    if (args1.ToDouble(out result))
-                        resultNumberStep *= result;
+                    if (argument.ToDouble(out factor))
+                        product *= factor;
                 }
             }
-            return new UltraCalcValue(resultNumberStep);
+            return new UltraCalcValue(product);
             
         }
 
