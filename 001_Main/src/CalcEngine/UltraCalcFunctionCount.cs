@@ -8,18 +8,18 @@ namespace Infragistics.Win.CalcEngine
 
             int result = 0;
 
-            double val;
-            foreach (UltraCalcValue val1 in argumentValues)
+            double number;
+            foreach (UltraCalcValue value in argumentValues)
             {
-                if (!val1.IsBoolean && !val1.IsError) 
+                if (!value.IsBoolean && !value.IsError) 
                 {
-                    if (val1.ToDouble(out val))
+                    if (value.ToDouble(out number))
                         result++;
                     else
                     {
                         try
                         {
-                            val1.ToDateTime();
+                            value.ToDateTime();
                             result++;
                         }
                         catch
