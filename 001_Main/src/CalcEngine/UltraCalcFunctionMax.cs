@@ -13,7 +13,7 @@ namespace Infragistics.Win.CalcEngine
             //Searches for maximum number
             foreach (UltraCalcValue value in argumentValues)
             {
-                if ((object)value != null)
+                if (value != null)
                 {
                     if (value.IsError)
                         return new UltraCalcValue(value.ToErrorValue());

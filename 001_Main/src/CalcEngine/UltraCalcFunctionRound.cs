@@ -23,7 +23,7 @@ namespace Infragistics.Win.CalcEngine
                 return new UltraCalcValue(p2.ToErrorValue());
 
 
-            if ((object)p3 != null && p3.IsError)
+            if (p3 != null && p3.IsError)
                 return new UltraCalcValue(p3.ToErrorValue());
 
 
@@ -38,7 +38,7 @@ namespace Infragistics.Win.CalcEngine
 
             //Default Round
             double roundStyle = 0;
-            if ((object)p3 != null)
+            if (p3 != null)
             {
                 //Convert style
                 if (!p3.ToDouble(out roundStyle))
