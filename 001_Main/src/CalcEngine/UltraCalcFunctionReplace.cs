@@ -6,7 +6,7 @@ using System.Globalization;
 namespace Infragistics.Win.CalcEngine
 {
     /// <summary>
-    /// <b>Reaplce</b> function.
+    /// <b>Replace</b> function.
     /// </summary>
     public class UltraCalcFunctionReplace : BuiltInFunctionBase
     {

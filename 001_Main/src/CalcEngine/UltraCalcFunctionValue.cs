@@ -40,7 +40,7 @@ namespace Infragistics.Win.CalcEngine
 			'﷼',        // U+FDFC RIAL SIGN
 			'﹩',        // U+FE69 SMALL DOLLAR SIGN
 			'＄',        // U+FF04 FULLWIDTH DOLLAR SIGN
-			'￡',        // U+FFE1 FULLWIDTH P0UND SIGN
+			'￡',        // U+FFE1 FULLWIDTH POUND SIGN
 			'￥',        // U+FFE5 FULLWIDTH YEN SIGN
 			'￦'         // U+FFE6 FULLWIDTH WON SIGN
 		};
